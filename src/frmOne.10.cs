@@ -454,7 +454,7 @@ namespace MCXShape
             totalRowCount = 0;
             this.dataGridViewAppStrings.RowCount = totalRowCount;
 
-            foreach (Functions.DescriptionStructure  appString in this.mcxData.GeneralStringsInstance.AppStringList)
+            foreach (DescriptionStructure appString in this.mcxData.GeneralStringsInstance.AppStringList)
             {
                 totalRowCount++;
  

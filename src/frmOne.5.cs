@@ -478,6 +478,9 @@ namespace MCXShape
             DataGridViewComboBoxCell dataGridTypeCellDI;
             DataGridViewComboBoxCell dataGridTypeCellDO;
             
+            // Held false while the defaults are written, as SetNumberIOConfig does: the change
+            // handler would re-read the half-filled grid and hide columns 7 and 9 again.
+            m_ChangeValueGridConfigAI = false;
             // idx runs from 1, so column 0 shows each channel number starting at 1, while the row
             // index is idx - 1.
             for (i = 1; i <= dataGridViewAIConfig.RowCount; i++)
@@ -510,6 +513,7 @@ namespace MCXShape
                 dataGridViewAIConfig.CurrentCell = dataGridViewAIConfig[9, idx - 1];
                 dataGridViewAIConfig.CurrentCell.Value = 1;
             }
+            m_ChangeValueGridConfigAI = true;
             //-- in base all'application type, abilito/disabilito colonne
             if (mcxData.ApplicationType != 2)
             {   // NOT GENERIC

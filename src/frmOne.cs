@@ -550,67 +550,66 @@ namespace MCXShape
         /// <summary>
         /// Fills the five recent-file menu slots from m_LastFilePathList. The list must hold at
         /// least five entries, or the index [4] throws ArgumentOutOfRangeException. The keys are
-        /// looked up by name in MenuFile.DropDownItems, and that lookup ignores case, so
-        /// "ToolStripMenuItemPath1" finds the item whose Name is toolStripMenuItemPath1. If no item
-        /// has that name, the indexer returns null and the next access throws
-        /// NullReferenceException.
+        /// looked up by name in MenuFile.DropDownItems, with the items' exact names, since the
+        /// lookup ignores case on .NET but not on Mono. If no item has that name, the indexer
+        /// returns null and the next access throws NullReferenceException.
         /// </summary>
         private void LoadLastLoadedFileToMenu()
         {
             // *** Load last MCX file loaded (if any)
-          MenuFile.DropDownItems["ToolStripMenuItemPath1"].Text = m_LastFilePathList[0];
+          MenuFile.DropDownItems["toolStripMenuItemPath1"].Text = m_LastFilePathList[0];
           // An empty path hides the slot, so a history with fewer than five files shows no blank
           // entries. The text is set before this check, so a hidden slot still carries the empty
           // string.
           if (m_LastFilePathList[0] != String.Empty)
           {
-            MenuFile.DropDownItems["ToolStripMenuItemPath1"].Visible = true;
+            MenuFile.DropDownItems["toolStripMenuItemPath1"].Visible = true;
           }
           else
           {
-            MenuFile.DropDownItems["ToolStripMenuItemPath1"].Visible = false;
+            MenuFile.DropDownItems["toolStripMenuItemPath1"].Visible = false;
           }
           // The second slot follows the same rule as the first: text from entry 1, shown only when
           // it is non-empty. Renaming the menu item breaks the key lookup here.
-          MenuFile.DropDownItems["ToolStripMenuItemPath2"].Text = m_LastFilePathList[1];
+          MenuFile.DropDownItems["toolStripMenuItemPath2"].Text = m_LastFilePathList[1];
           if (m_LastFilePathList[1] != String.Empty)
           {
-            MenuFile.DropDownItems["ToolStripMenuItemPath2"].Visible = true;
+            MenuFile.DropDownItems["toolStripMenuItemPath2"].Visible = true;
           }
           else
           {
-            MenuFile.DropDownItems["ToolStripMenuItemPath2"].Visible = false;
+            MenuFile.DropDownItems["toolStripMenuItemPath2"].Visible = false;
           }
           // The third slot reads entry 2 under the same show-if-non-empty rule.
-          MenuFile.DropDownItems["ToolStripMenuItemPath3"].Text = m_LastFilePathList[2];
+          MenuFile.DropDownItems["toolStripMenuItemPath3"].Text = m_LastFilePathList[2];
           if (m_LastFilePathList[2] != String.Empty)
           {
-            MenuFile.DropDownItems["ToolStripMenuItemPath3"].Visible = true;
+            MenuFile.DropDownItems["toolStripMenuItemPath3"].Visible = true;
           }
           else
           {
-            MenuFile.DropDownItems["ToolStripMenuItemPath3"].Visible = false;
+            MenuFile.DropDownItems["toolStripMenuItemPath3"].Visible = false;
           }
           // The fourth slot reads entry 3 under the same show-if-non-empty rule.
-          MenuFile.DropDownItems["ToolStripMenuItemPath4"].Text = m_LastFilePathList[3];
+          MenuFile.DropDownItems["toolStripMenuItemPath4"].Text = m_LastFilePathList[3];
           if (m_LastFilePathList[3] != String.Empty)
           {
-            MenuFile.DropDownItems["ToolStripMenuItemPath4"].Visible = true;
+            MenuFile.DropDownItems["toolStripMenuItemPath4"].Visible = true;
           }
           else
           {
-            MenuFile.DropDownItems["ToolStripMenuItemPath4"].Visible = false;
+            MenuFile.DropDownItems["toolStripMenuItemPath4"].Visible = false;
           }
           // The fifth slot reads entry 4, the last index this method touches. That is why the list
           // needs five entries.
-          MenuFile.DropDownItems["ToolStripMenuItemPath5"].Text = m_LastFilePathList[4];
+          MenuFile.DropDownItems["toolStripMenuItemPath5"].Text = m_LastFilePathList[4];
           if (m_LastFilePathList[4] != String.Empty)
           {
-            MenuFile.DropDownItems["ToolStripMenuItemPath5"].Visible = true;
+            MenuFile.DropDownItems["toolStripMenuItemPath5"].Visible = true;
           }
           else
           {
-            MenuFile.DropDownItems["ToolStripMenuItemPath5"].Visible = false;
+            MenuFile.DropDownItems["toolStripMenuItemPath5"].Visible = false;
           }
         }
         /// <summary>

@@ -405,6 +405,18 @@ namespace MCXShape
 
         private void toolStripMenuItemCancelSearch_Click(object sender, EventArgs e)
         {
+            toolStripTextBoxParamLabel.Text = string.Empty;
+            this.m_SelectedParamID = 0;
+            DrawParameterGrid();
+        }
+
+        private void toolStripTextBoxParamLabel_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            if (e.KeyChar == (char)Keys.Enter)
+            {
+                e.Handled = true;
+                toolStripMenuItemApplySearch_Click(sender, e);
+            }
         }
 
         private void dataGridViewFunctionalities_CellContentClick(object sender, DataGridViewCellEventArgs e)
@@ -896,6 +908,15 @@ namespace MCXShape
             foreach (Parameter itemParam in mcxData.ParamList)
             {
                 itemParam.GatewaySelected = true;
+            }
+            DrawParameterGrid();
+        }
+
+        private void toolStripMenuItemUnselectAllParam_Click(object sender, EventArgs e)
+        {
+            foreach (Parameter itemParam in mcxData.ParamList)
+            {
+                itemParam.GatewaySelected = false;
             }
             DrawParameterGrid();
         }
