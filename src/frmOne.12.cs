@@ -582,7 +582,8 @@ namespace MCXShape
 		}
 		String GetFileFromFileDirPath(String filePath){
 			String fileName = String.Empty;
-			int separatorPos = filePath.LastIndexOf("\\");
+			// Mono's paths use '/', so it counts as a separator too; else the whole path came back.
+			int separatorPos = filePath.LastIndexOfAny(new char[] { '\\', '/' });
 			int lenFilePath = filePath.Length;
 			if (separatorPos < 0){
 				fileName = filePath;

@@ -580,6 +580,9 @@ namespace MCXShape
                 // Any non-zero result ends the application without showing the form, because the
                 // command-line run has finished its work.
                 if(RetCode > 0) RetCode = 0; else RetCode = 1;
+                // Mono goes on to maximize a form that Application.Exit closed inside Load, and
+                // fails on its disposed handle; a normal window state lets Application.Run return.
+                this.WindowState = FormWindowState.Normal;
                 Application.Exit();
             }
             else

@@ -374,6 +374,10 @@ namespace MCXShape
         }
         private void frmOne_FormClosing(object sender, FormClosingEventArgs e)
         {
+            // Batch mode (-auto) ends through Application.Exit in frmOne_Load, which raises this
+            // event too: its grids were never drawn and no one is there to answer, so it closes
+            // without the save check.
+            if (args.Length > 0 && args[0] == "-auto") return;
             m_ProjectToSave = false;
             // A menu list with one entry or fewer is treated as no valid project, so there is
             // nothing to compare and no save prompt is shown.

@@ -483,10 +483,12 @@ namespace MCXShape
         private void MenuAndParamTabResize()
         {
             this.treeViewMenu.Height = this.splitContainerMenu.Height - 4;
-            this.treeViewMenu.Width = this.splitContainerMenu.Panel1.Width - 4;
+            // The panel widths are worked out from the splitter, since Mono sizes the panels only
+            // at its next layout, after this runs.
+            this.treeViewMenu.Width = this.splitContainerMenu.SplitterDistance - 4;
 
             this.tabControlParamVar.Height = this.splitContainerMenu.Height - 4;
-            this.tabControlParamVar.Width = this.splitContainerMenu.Panel2.Width - 4;
+            this.tabControlParamVar.Width = this.splitContainerMenu.Width - this.splitContainerMenu.SplitterDistance - this.splitContainerMenu.SplitterWidth - 4;
 
             this.dataGridViewParam.Width = tabControlParamVar.Width - dataGridViewParam.Left - 14;
             this.dataGridViewParam.Height = tabControlParamVar.Height - 34;

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
+using System.Windows.Forms;
 using MCXShape;
 
 namespace MCXShape.Tests
@@ -42,6 +44,94 @@ namespace MCXShape.Tests
         public NetBiterTemplate.NetBiterTemplateConfig GatewayConfig()
         {
             return (NetBiterTemplate.NetBiterTemplateConfig)Call("GetGatewayTemplateClass");
+        }
+
+        /// <summary>
+        /// Runs an action of the window and answers each dialog it opens: answer may fill the
+        /// dialog in and close it; a dialog still open is then closed with its accept button, or
+        /// with OK. Returns the texts each dialog showed, message boxes included.
+        /// </summary>
+        public List<string> Answering(Action action, Action<Form> answer = null)
+        {
+            List<string> shown = new List<string>();
+            Timer timer = new Timer();
+            timer.Interval = 100;
+            timer.Tick += delegate
+            {
+                foreach (Form dialog in new List<Form>(OpenDialogs()))
+                {
+                    shown.Add(dialog.Text + ": " + Texts(dialog));
+                    if (answer != null)
+                        answer(dialog);
+                    if (dialog.Visible && !dialog.IsDisposed)
+                    {
+                        if (dialog.AcceptButton != null)
+                            dialog.AcceptButton.PerformClick();
+                        else
+                            dialog.DialogResult = DialogResult.OK;
+                    }
+                }
+            };
+            timer.Start();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                timer.Stop();
+                timer.Dispose();
+            }
+            return shown;
+        }
+
+        /// <summary>
+        /// An answer for a file dialog: types the path into its file name box and accepts it.
+        /// </summary>
+        public static Action<Form> Choosing(string path)
+        {
+            return delegate(Form dialog)
+            {
+                ComboBox name = Find<ComboBox>(dialog, c => c.DropDownStyle == ComboBoxStyle.DropDown);
+                if (name != null)
+                {
+                    name.Text = path;
+                    dialog.AcceptButton.PerformClick();
+                }
+            };
+        }
+
+        public static T Find<T>(Control parent, Predicate<T> match) where T : Control
+        {
+            foreach (Control child in parent.Controls)
+            {
+                T found = child as T;
+                if (found != null && match(found))
+                    return found;
+                found = Find<T>(child, match);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        IEnumerable<Form> OpenDialogs()
+        {
+            foreach (Form open in Application.OpenForms)
+            {
+                if (open != Form && open.Visible && open.Modal)
+                    yield return open;
+            }
+        }
+
+        static string Texts(Control control)
+        {
+            // Mono draws a message box's text itself and keeps it in a field of its form.
+            FieldInfo message = control.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+            string text = message != null ? message.GetValue(control) + " " : "";
+            foreach (Control child in control.Controls)
+                text += child.Text + " " + Texts(child);
+            return text;
         }
 
         public void Dispose()

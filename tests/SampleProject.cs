@@ -21,7 +21,7 @@ namespace MCXShape.Tests
         {
             List<LanguageDescription> list = new List<LanguageDescription>();
             foreach (string code in Codes)
-                list.Add(new LanguageDescription { LanguageID = code, Description = text == "" ? "" : text + " " + code });
+                list.Add(new LanguageDescription { LanguageID = code, Description = text == "" || code == "EN" ? text : text + " " + code });
             return list;
         }
 
@@ -119,6 +119,10 @@ namespace MCXShape.Tests
             }
         }
 
+        /// <summary>
+        /// A new folder under the temporary folder. It is left in place: Mono's file dialog
+        /// starts in the folder it used last and hangs when that folder is gone.
+        /// </summary>
         public static string NewFolder()
         {
             string dir = Path.Combine(Path.GetTempPath(), "mcxs_" + Guid.NewGuid().ToString("N"));

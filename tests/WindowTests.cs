@@ -1,0 +1,194 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using MCXShape;
+using Xunit;
+
+namespace MCXShape.Tests
+{
+    /// <summary>
+    /// The main window's jobs, run through the handlers its menus and buttons call.
+    /// </summary>
+    public class WindowTests : IDisposable
+    {
+        readonly string folder = SampleProject.NewFolder();
+        readonly string project;
+        readonly MainWindow window = new MainWindow();
+
+        public WindowTests()
+        {
+            project = Path.Combine(folder, "Test.mcxs");
+            SampleProject.Save(SampleProject.Build(), project);
+        }
+
+        public void Dispose()
+        {
+            window.Dispose();
+        }
+
+        List<string> Click(string handler, Action<Form> answer = null)
+        {
+            return window.Answering(() => window.Call(handler, null, EventArgs.Empty), answer);
+        }
+
+        T Control<T>(string name)
+        {
+            return (T)window.Field(name);
+        }
+
+        static void Type(Form dialog, string field, string text)
+        {
+            ((Control)dialog.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).Text = text;
+        }
+
+        static Action<Form> Pressing(string button)
+        {
+            return delegate(Form dialog)
+            {
+                Button found = MainWindow.Find<Button>(dialog, b => b.Text.Replace("&", "") == button);
+                if (found != null)
+                    found.PerformClick();
+            };
+        }
+
+        void Select(string nodeName)
+        {
+            TreeView tree = Control<TreeView>("treeViewMenu");
+            tree.SelectedNode = tree.Nodes.Find(nodeName, true).Single();
+        }
+
+        [Fact]
+        public void StartOpensANewProjectAtLevelZeroOrTheFileGiven()
+        {
+            Assert.Single(window.Data.MenuList);
+            Assert.Equal(0, (int)window.Field("m_PermissionLevel"));
+            Assert.False(Control<ToolStripMenuItem>("newProjectToolStripMenuItem").Enabled);
+            Assert.False(Control<ToolStripMenuItem>("mergeToolStripMenuItem").Enabled);
+
+            window.Form.args = new string[] { project };
+            window.Call("frmOne_Load", window.Form, EventArgs.Empty);
+            Assert.Equal("TestApp", window.Data.AppName);
+            Assert.Equal(3, window.Data.MenuList.Count + window.Data.ParamList.Count - 1);
+            Assert.Contains("Test.mcxs", window.Form.Text);
+        }
+
+        [Fact]
+        public void SaveAsOpenAndRecentFiles()
+        {
+            window.Form.LoadProjectFile(project);
+            string copy = Path.Combine(folder, "Copy.mcxs");
+            Control<TextBox>("textBoxAppDescription").Text = "Saved copy";
+            Click("saveAsToolStripMenuItem_Click", MainWindow.Choosing(copy));
+            Assert.Equal("Saved copy", SampleProject.Load(copy).AppDescription);
+
+            Click("openToolStripMenuItem_Click", MainWindow.Choosing(copy));
+            Click("openToolStripMenuItem_Click", MainWindow.Choosing(project));
+            Assert.Equal("Test application", window.Data.AppDescription);
+            Control<TextBox>("textBoxAppDescription").Text = "Saved again";
+            Click("saveToolStripMenuItem_Click");
+            Assert.Equal("Saved again", SampleProject.Load(project).AppDescription);
+
+            List<string> recent = (List<string>)window.Field("m_LastFilePathList");
+            Assert.Equal(new string[] { project, copy }, recent.Take(2).ToArray());
+            Click("toolStripMenuItemPath2_Click");
+            Assert.Equal("Saved copy", window.Data.AppDescription);
+            Assert.Equal(copy, Control<ToolStripMenuItem>("toolStripMenuItemPath1").Text);
+        }
+
+        [Fact]
+        public void MenuTreeAddsEditsMovesAndRemovesMenusAndParameters()
+        {
+            window.Form.LoadProjectFile(project);
+            Select("KEY_1");
+            List<string> refused = Click("toolStripMenuItemAddMenu_Click");
+            Assert.Contains(refused, t => t.Contains("only a submenu"));
+
+            Click("toolStripMenuItemAddSubMenu_Click", d => Type(d, "textBoxLabel", "ALR"));
+            MenuElement added = window.Data.MenuList.Single(m => m.Label == "ALR");
+            Assert.Equal(1, added.ParentID);
+            Assert.Equal(window.Data.LanguageList.Count, added.LanguageDescriptionList.Count);
+
+            Select("KEY_" + added.MenuID);
+            Click("toolStripMenuItemEditMenu_Click", d => Type(d, "textBoxLabel", "ALM"));
+            Assert.Equal("ALM", added.Label);
+
+            Click("toolStripMenuItemAddParam_Click", d => { Type(d, "textBoxLabel", "P09"); Type(d, "textBoxDescription", "New one"); });
+            Parameter param = window.Data.ParamList.Single(p => p.Label == "P09");
+            Assert.Equal(added.MenuID, param.ParentID);
+
+            Select("KEY_" + added.MenuID);
+            Assert.Contains(Click("toolStripMenuItemRemove_Click"), t => t.Contains("can not remove"));
+            Select("PAR_" + param.ParamID);
+            Click("toolStripMenuItemRemove_Click", Pressing("Yes"));
+            Assert.DoesNotContain(window.Data.ParamList, p => p.Label == "P09");
+            Select("KEY_" + added.MenuID);
+            Click("toolStripMenuItemRemove_Click", Pressing("Yes"));
+            Assert.DoesNotContain(window.Data.MenuList, m => m.MenuID == added.MenuID);
+
+            Click("toolStripMenuItemEspandi_Click");
+            Assert.True(Control<TreeView>("treeViewMenu").Nodes[0].Nodes[0].IsExpanded);
+            Click("toolStripMenuItemComprimi_Click");
+            Assert.False(Control<TreeView>("treeViewMenu").Nodes[0].IsExpanded);
+        }
+
+        [Fact]
+        public void ParameterGridSearchesAndSelectsForTheGateway()
+        {
+            window.Form.LoadProjectFile(project);
+            Control<ToolStripTextBox>("toolStripTextBoxParamLabel").Text = "p01";
+            Click("toolStripMenuItemApplySearch_Click");
+            Assert.Equal(2, (int)window.Field("m_SelectedParamID"));
+            Click("toolStripMenuItemCancelSearch_Click");
+            Assert.Equal(0, (int)window.Field("m_SelectedParamID"));
+            Assert.Equal("", Control<ToolStripTextBox>("toolStripTextBoxParamLabel").Text);
+
+            Control<ToolStripTextBox>("toolStripTextBoxParamLabel").Text = "ZZZ";
+            Assert.Contains(Click("toolStripMenuItemApplySearch_Click"), t => t.Contains("Label not found"));
+
+            Click("toolStripMenuItemUnselectAllParam_Click");
+            Assert.All(window.Data.ParamList, p => Assert.False(p.GatewaySelected));
+            Click("toolStripMenuItemSelectAllParam_Click");
+            Assert.All(window.Data.ParamList, p => Assert.True(p.GatewaySelected));
+        }
+
+        [Fact]
+        public void StatusVariablesAreAddedToGroupsAndRemoved()
+        {
+            window.Form.LoadProjectFile(project);
+            DataGridView grid = Control<DataGridView>("dataGridViewStatusVar");
+            grid.CurrentCell = grid[0, grid.RowCount - 1];
+            Click("toolStripMenuItemStatusVarAdd_Click");
+            Assert.Equal(2, window.Data.StatusVarList.Count);
+            Click("toolStripMenuItemStatusVarAddToNewGroup_Click");
+            Assert.Equal(2, window.Data.StatusVarGroupList.Count);
+            Assert.Equal(3, window.Data.StatusVarList.Count);
+
+            Click("toolStripMenuItemUnselectAllVar_Click");
+            Assert.All(window.Data.StatusVarList, p => Assert.False(p.GatewaySelected));
+
+            grid.CurrentCell = grid[0, grid.RowCount - 1];
+            Click("toolStripMenuItemStatusVarRemove_Click", Pressing("Yes"));
+            Assert.Equal(2, window.Data.StatusVarList.Count);
+        }
+
+        [Fact]
+        public void ToolsDialogsKeepTheirSettings()
+        {
+            window.Form.LoadProjectFile(project);
+            Click("optionsToolStripMenuItem_Click", d => Type(d, "textBoxCompileBatchFileName", "build.bat"));
+            Assert.Equal("build.bat", window.Field("m_OptionsCompileBatchFileName"));
+            Assert.Equal(0, (int)window.Field("m_PermissionLevel"));
+
+            Click("ProjectOptionsToolStripMenuItem_Click", d => Type(d, "textBoxMyKFilesPath", "0:/Other"));
+            Assert.Equal("0:/Other", window.Data.MyKFilesPath);
+
+            Click("GatewayConfigtoolStripMenuItem_Click", d => ((CheckBox)d.GetType().GetField("checkBoxNetBiter", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(d)).Checked = true);
+            Assert.True(window.Data.GatewayData.EnableNetBiterFileSaving);
+
+            Assert.Contains(Click("MenuItemInformation_Click"), t => t.Contains(Program.AppVer));
+        }
+    }
+}
