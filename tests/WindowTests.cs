@@ -135,6 +135,19 @@ namespace MCXShape.Tests
         }
 
         [Fact]
+        public void SortPutsTheParametersInMenuTreeOrder()
+        {
+            MCXShapeData data = SampleProject.Build();
+            data.MenuList.Add(new MenuElement { MenuID = 3, ParentID = 1, Label = "PMP", Description = "Pump", Enabled = true, Dependence = "", LanguageDescriptionList = data.MenuList[1].LanguageDescriptionList });
+            data.ParamList[0].ParentID = 3;
+            SampleProject.Save(data, project);
+            window.Form.LoadProjectFile(project);
+
+            Click("toolStripMenuItemSortParam_Click", Pressing("Yes"));
+            Assert.Equal(new string[] { "P01", "St1" }, window.Data.ParamList.Select(p => p.Label).ToArray());
+        }
+
+        [Fact]
         public void ParameterGridSearchesAndSelectsForTheGateway()
         {
             window.Form.LoadProjectFile(project);
@@ -189,6 +202,62 @@ namespace MCXShape.Tests
             Assert.True(window.Data.GatewayData.EnableNetBiterFileSaving);
 
             Assert.Contains(Click("MenuItemInformation_Click"), t => t.Contains(Program.AppVer));
+        }
+    
+        [Fact]
+        public void MergeCarriesTheOlderProjectsValuesOverAndWritesItsLog()
+        {
+            MCXShapeData older = SampleProject.Build();
+            older.ParamList[0].Label = "OLD";
+            older.ParamList[0].DefaultValue = "7.0";
+            string olderPath = Path.Combine(folder, "Older.mcxs");
+            SampleProject.Save(older, olderPath);
+            window.Form.LoadProjectFile(project);
+
+            // The menu item is off at level 0; the code behind it runs here.
+            List<string> shown = window.Answering(() => window.Call("MergeXmlFile"), d =>
+            {
+                if (d is frmMerge)
+                {
+                    Type(d, "textBoxFileName", olderPath);
+                    ((CheckBox)d.GetType().GetField("checkBoxLabels", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(d)).Checked = true;
+                }
+            });
+            Assert.Equal("OLD", window.Data.ParamList[0].Label);
+            Assert.Equal("7.0", window.Data.ParamList[0].DefaultValue);
+            Assert.Contains(Directory.GetFiles(folder), f => File.ReadAllText(f).Contains("The value of the following parameters are changed"));
+            Assert.Contains(shown, t => t.Contains("notepad"));
+
+            older.AppName = "Other";
+            SampleProject.Save(older, olderPath);
+            shown = window.Answering(() => window.Call("MergeXmlFile"), d => { if (d is frmMerge) Type(d, "textBoxFileName", olderPath); });
+            Assert.Contains(shown, t => t.Contains("not compatible with the source file"));
+        }
+
+        [Fact]
+        public void ClosingAsksToSaveAChangedProjectAndKeepsTheSettings()
+        {
+            Click("openToolStripMenuItem_Click", MainWindow.Choosing(project));
+            Click("optionsToolStripMenuItem_Click", d => Type(d, "textBoxCompileBatchFileName", "compile.bat"));
+            Control<TextBox>("textBoxAppDescription").Text = "Changed";
+            try
+            {
+                FormClosingEventArgs closing = new FormClosingEventArgs(CloseReason.UserClosing, false);
+                List<string> shown = window.Answering(() => window.Call("frmOne_FormClosing", window.Form, closing), Pressing("Yes"));
+                Assert.Contains(shown, t => t.Contains("Do you want to save before exiting?"));
+                Assert.Equal("Changed", SampleProject.Load(project).AppDescription);
+                using (Microsoft.Win32.RegistryKey settings = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("SOFTWARE\\MCXSHAPE"))
+                {
+                    Assert.Equal(project, settings.GetValue("Path1"));
+                    Assert.Equal("compile.bat", settings.GetValue("CompileBatchFileName"));
+                    Assert.Equal("", settings.GetValue("UserType"));
+                }
+            }
+            finally
+            {
+                // The next windows must start as a fresh install does, with no settings at all.
+                Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree("SOFTWARE\\MCXSHAPE", false);
+            }
         }
     }
 }

@@ -1,3 +1,4 @@
+// Stand-in for MyK Manager, which these machines lack (see the summary below).
 using System;
 using System.IO;
 
