@@ -163,17 +163,6 @@ namespace MCXShape
             return checkBox;
         }
 
-        private void AddRow(string caption, Control control)
-        {
-            Label label = new Label();
-            label.Text = caption;
-            label.AutoSize = true;
-            label.Anchor = AnchorStyles.Left;
-            control.Anchor = AnchorStyles.Left | AnchorStyles.Right;
-            tableLayout.Controls.Add(label);
-            tableLayout.Controls.Add(control);
-        }
-
         private void InitializeComponent()
         {
             this.tableLayout = new TableLayoutPanel();
@@ -187,11 +176,7 @@ namespace MCXShape
             this.buttonOK = new Button();
             this.buttonCancel = new Button();
 
-            this.tableLayout.ColumnCount = 2;
-            this.tableLayout.AutoSize = true;
-            this.tableLayout.Location = new Point(8, 8);
-            this.tableLayout.ColumnStyles.Add(new ColumnStyle(SizeType.AutoSize));
-            this.tableLayout.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 260F));
+            DialogLayout.SetUpTable(this.tableLayout, 260F);
 
             this.checkBoxNetBiter = AddCheckBox("Save NetBiter file");
             this.checkBoxLonWorks = AddCheckBox("Save LonWorks file");
@@ -201,56 +186,39 @@ namespace MCXShape
             this.checkBoxBACnetEde = AddCheckBox("Save BACnet EDE file");
             this.checkBoxWeb = AddCheckBox("Save Web file");
 
-            AddRow("BACnet device serial number (EDE)", this.textBoxBacnetSerialNumberEDE);
+            DialogLayout.AddRow(this.tableLayout, "BACnet device serial number (EDE)", this.textBoxBacnetSerialNumberEDE);
 
             this.comboBoxBacnetTypeOfConnection.DropDownStyle = ComboBoxStyle.DropDownList;
             this.comboBoxBacnetTypeOfConnection.Items.AddRange(new object[] { "MSTP", "IP" });
             this.comboBoxBacnetTypeOfConnection.SelectedIndexChanged += new EventHandler(this.UpdateEnabledControls);
-            AddRow("BACnet connection", this.comboBoxBacnetTypeOfConnection);
+            DialogLayout.AddRow(this.tableLayout, "BACnet connection", this.comboBoxBacnetTypeOfConnection);
 
             this.comboBoxBacnetSerialBaudrate.Items.AddRange(new object[] { "9600", "19200", "38400", "57600", "76800", "115200" });
-            AddRow("BACnet MS/TP baud rate", this.comboBoxBacnetSerialBaudrate);
+            DialogLayout.AddRow(this.tableLayout, "BACnet MS/TP baud rate", this.comboBoxBacnetSerialBaudrate);
 
             this.comboBoxBacnetSerialSettings.Items.AddRange(new object[] { "8;N;1", "8;N;2", "8;E;1", "8;O;1" });
-            AddRow("BACnet MS/TP data;parity;stop", this.comboBoxBacnetSerialSettings);
+            DialogLayout.AddRow(this.tableLayout, "BACnet MS/TP data;parity;stop", this.comboBoxBacnetSerialSettings);
 
             this.checkBoxBacnetMultiUnit = AddCheckBox("BACnet multi-unit");
             this.checkBoxBacnetMultiUnit.CheckedChanged += new EventHandler(this.UpdateEnabledControls);
-            AddRow("BACnet unit list", this.textBoxBacnetUnitList);
+            DialogLayout.AddRow(this.tableLayout, "BACnet unit list", this.textBoxBacnetUnitList);
 
             this.checkBoxLonWorksMultiUnit = AddCheckBox("LonWorks multi-unit");
             this.checkBoxLonWorksMultiUnit.CheckedChanged += new EventHandler(this.UpdateEnabledControls);
-            AddRow("LonWorks unit list", this.textBoxLonWorksUnitList);
+            DialogLayout.AddRow(this.tableLayout, "LonWorks unit list", this.textBoxLonWorksUnitList);
 
             this.numericEWonSelection.Minimum = 0;
             this.numericEWonSelection.Maximum = 255;
-            AddRow("eWon software selection", this.numericEWonSelection);
+            DialogLayout.AddRow(this.tableLayout, "eWon software selection", this.numericEWonSelection);
 
             this.buttonOK.Text = "OK";
             this.buttonOK.DialogResult = DialogResult.OK;
             this.buttonCancel.Text = "Cancel";
             this.buttonCancel.DialogResult = DialogResult.Cancel;
-            FlowLayoutPanel buttons = new FlowLayoutPanel();
-            buttons.FlowDirection = FlowDirection.RightToLeft;
-            buttons.AutoSize = true;
-            buttons.Anchor = AnchorStyles.Right;
-            buttons.Controls.Add(this.buttonCancel);
-            buttons.Controls.Add(this.buttonOK);
-            this.tableLayout.Controls.Add(buttons);
-            this.tableLayout.SetColumnSpan(buttons, 2);
+            DialogLayout.AddButtons(this.tableLayout, this.buttonOK, this.buttonCancel, 2);
 
-            this.Controls.Add(this.tableLayout);
             this.Text = "Gateway configuration";
-            this.AcceptButton = this.buttonOK;
-            this.CancelButton = this.buttonCancel;
-            this.AutoSize = true;
-            this.AutoSizeMode = AutoSizeMode.GrowAndShrink;
-            this.Padding = new Padding(0, 0, 8, 8);
-            this.FormBorderStyle = FormBorderStyle.FixedDialog;
-            this.MaximizeBox = false;
-            this.MinimizeBox = false;
-            this.ShowInTaskbar = false;
-            this.StartPosition = FormStartPosition.CenterParent;
+            DialogLayout.Finish(this, this.tableLayout, this.buttonOK, this.buttonCancel);
         }
     }
 }

@@ -148,17 +148,6 @@ namespace MCXShape
             this.DialogResult = DialogResult.OK;
         }
 
-        private void AddRow(string caption, Control control)
-        {
-            System.Windows.Forms.Label label = new System.Windows.Forms.Label();
-            label.Text = caption;
-            label.AutoSize = true;
-            label.Anchor = AnchorStyles.Left;
-            control.Anchor = AnchorStyles.Left | AnchorStyles.Right;
-            tableLayout.Controls.Add(label);
-            tableLayout.Controls.Add(control);
-        }
-
         private void InitializeComponent()
         {
             this.tableLayout = new TableLayoutPanel();
@@ -172,14 +161,10 @@ namespace MCXShape
             this.buttonOK = new Button();
             this.buttonCancel = new Button();
 
-            this.tableLayout.ColumnCount = 2;
-            this.tableLayout.AutoSize = true;
-            this.tableLayout.Location = new Point(8, 8);
-            this.tableLayout.ColumnStyles.Add(new ColumnStyle(SizeType.AutoSize));
-            this.tableLayout.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 320F));
+            DialogLayout.SetUpTable(this.tableLayout, 320F);
 
             this.textBoxLabel.MaxLength = 64;
-            AddRow("Label", this.textBoxLabel);
+            DialogLayout.AddRow(this.tableLayout, "Label", this.textBoxLabel);
 
             if (m_LanguageList.Count > 0)
             {
@@ -190,7 +175,7 @@ namespace MCXShape
                     string caption = "Description (" + m_LanguageList[i].Name + ")";
                     if (i == m_SelectedLanguage)
                         caption += " *";
-                    AddRow(caption, textBoxLangDesc[i]);
+                    DialogLayout.AddRow(this.tableLayout, caption, textBoxLangDesc[i]);
                 }
                 textBoxDescription = textBoxLangDesc[m_SelectedLanguage < m_LanguageList.Count ? m_SelectedLanguage : 0];
             }
@@ -198,49 +183,32 @@ namespace MCXShape
             {
                 textBoxLangDesc = new TextBox[0];
                 textBoxDescription = new TextBox();
-                AddRow("Description", textBoxDescription);
+                DialogLayout.AddRow(this.tableLayout, "Description", textBoxDescription);
             }
 
             this.numericOutCode.Minimum = 0;
             this.numericOutCode.Maximum = 255;
-            AddRow("Out code", this.numericOutCode);
-            AddRow("Out code reference", this.textBoxOutCodeRef);
+            DialogLayout.AddRow(this.tableLayout, "Out code", this.numericOutCode);
+            DialogLayout.AddRow(this.tableLayout, "Out code reference", this.textBoxOutCodeRef);
 
             this.comboBoxLevel.DropDownStyle = ComboBoxStyle.DropDownList;
             this.comboBoxLevel.Items.AddRange(new object[] { "0", "1", "2", "3" });
-            AddRow("Level", this.comboBoxLevel);
+            DialogLayout.AddRow(this.tableLayout, "Level", this.comboBoxLevel);
 
             this.checkBoxEnabled.Text = "Enabled";
             this.checkBoxEnabled.AutoSize = true;
-            AddRow(string.Empty, this.checkBoxEnabled);
+            DialogLayout.AddRow(this.tableLayout, string.Empty, this.checkBoxEnabled);
 
-            AddRow("Dependence", this.textBoxDependence);
-            AddRow("Variable name", this.textBoxVariableName);
+            DialogLayout.AddRow(this.tableLayout, "Dependence", this.textBoxDependence);
+            DialogLayout.AddRow(this.tableLayout, "Variable name", this.textBoxVariableName);
 
             this.buttonOK.Text = "OK";
             this.buttonOK.Click += new EventHandler(this.buttonOK_Click);
             this.buttonCancel.Text = "Cancel";
             this.buttonCancel.DialogResult = DialogResult.Cancel;
-            FlowLayoutPanel buttons = new FlowLayoutPanel();
-            buttons.FlowDirection = FlowDirection.RightToLeft;
-            buttons.AutoSize = true;
-            buttons.Anchor = AnchorStyles.Right;
-            buttons.Controls.Add(this.buttonCancel);
-            buttons.Controls.Add(this.buttonOK);
-            this.tableLayout.Controls.Add(buttons);
-            this.tableLayout.SetColumnSpan(buttons, 2);
+            DialogLayout.AddButtons(this.tableLayout, this.buttonOK, this.buttonCancel, 2);
 
-            this.Controls.Add(this.tableLayout);
-            this.AcceptButton = this.buttonOK;
-            this.CancelButton = this.buttonCancel;
-            this.AutoSize = true;
-            this.AutoSizeMode = AutoSizeMode.GrowAndShrink;
-            this.Padding = new Padding(0, 0, 8, 8);
-            this.FormBorderStyle = FormBorderStyle.FixedDialog;
-            this.MaximizeBox = false;
-            this.MinimizeBox = false;
-            this.ShowInTaskbar = false;
-            this.StartPosition = FormStartPosition.CenterParent;
+            DialogLayout.Finish(this, this.tableLayout, this.buttonOK, this.buttonCancel);
         }
     }
 }

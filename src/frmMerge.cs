@@ -169,27 +169,10 @@ namespace MCXShape
             this.buttonOK.Click += new EventHandler(this.buttonOK_Click);
             this.buttonCancel.Text = "Cancel";
             this.buttonCancel.DialogResult = DialogResult.Cancel;
-            FlowLayoutPanel buttons = new FlowLayoutPanel();
-            buttons.FlowDirection = FlowDirection.RightToLeft;
-            buttons.AutoSize = true;
-            buttons.Anchor = AnchorStyles.Right;
-            buttons.Controls.Add(this.buttonCancel);
-            buttons.Controls.Add(this.buttonOK);
-            this.tableLayout.Controls.Add(buttons);
-            this.tableLayout.SetColumnSpan(buttons, 3);
+            DialogLayout.AddButtons(this.tableLayout, this.buttonOK, this.buttonCancel, 3);
 
-            this.Controls.Add(this.tableLayout);
             this.Text = "Merge project";
-            this.AcceptButton = this.buttonOK;
-            this.CancelButton = this.buttonCancel;
-            this.AutoSize = true;
-            this.AutoSizeMode = AutoSizeMode.GrowAndShrink;
-            this.Padding = new Padding(0, 0, 8, 8);
-            this.FormBorderStyle = FormBorderStyle.FixedDialog;
-            this.MaximizeBox = false;
-            this.MinimizeBox = false;
-            this.ShowInTaskbar = false;
-            this.StartPosition = FormStartPosition.CenterParent;
+            DialogLayout.Finish(this, this.tableLayout, this.buttonOK, this.buttonCancel);
         }
     }
 }

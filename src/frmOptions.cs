@@ -36,17 +36,6 @@ namespace MCXShape
             get { return textBoxUserCode.Text.Trim(); }
         }
 
-        private void AddRow(string caption, Control control)
-        {
-            Label label = new Label();
-            label.Text = caption;
-            label.AutoSize = true;
-            label.Anchor = AnchorStyles.Left;
-            control.Anchor = AnchorStyles.Left | AnchorStyles.Right;
-            tableLayout.Controls.Add(label);
-            tableLayout.Controls.Add(control);
-        }
-
         private void InitializeComponent()
         {
             this.tableLayout = new TableLayoutPanel();
@@ -55,41 +44,20 @@ namespace MCXShape
             this.buttonOK = new Button();
             this.buttonCancel = new Button();
 
-            this.tableLayout.ColumnCount = 2;
-            this.tableLayout.AutoSize = true;
-            this.tableLayout.Location = new Point(8, 8);
-            this.tableLayout.ColumnStyles.Add(new ColumnStyle(SizeType.AutoSize));
-            this.tableLayout.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 260F));
+            DialogLayout.SetUpTable(this.tableLayout, 260F);
 
             this.textBoxUserCode.UseSystemPasswordChar = true;
-            AddRow("Compile script", this.textBoxCompileBatchFileName);
-            AddRow("User code", this.textBoxUserCode);
+            DialogLayout.AddRow(this.tableLayout, "Compile script", this.textBoxCompileBatchFileName);
+            DialogLayout.AddRow(this.tableLayout, "User code", this.textBoxUserCode);
 
             this.buttonOK.Text = "OK";
             this.buttonOK.DialogResult = DialogResult.OK;
             this.buttonCancel.Text = "Cancel";
             this.buttonCancel.DialogResult = DialogResult.Cancel;
-            FlowLayoutPanel buttons = new FlowLayoutPanel();
-            buttons.FlowDirection = FlowDirection.RightToLeft;
-            buttons.AutoSize = true;
-            buttons.Anchor = AnchorStyles.Right;
-            buttons.Controls.Add(this.buttonCancel);
-            buttons.Controls.Add(this.buttonOK);
-            this.tableLayout.Controls.Add(buttons);
-            this.tableLayout.SetColumnSpan(buttons, 2);
+            DialogLayout.AddButtons(this.tableLayout, this.buttonOK, this.buttonCancel, 2);
 
-            this.Controls.Add(this.tableLayout);
             this.Text = "Options";
-            this.AcceptButton = this.buttonOK;
-            this.CancelButton = this.buttonCancel;
-            this.AutoSize = true;
-            this.AutoSizeMode = AutoSizeMode.GrowAndShrink;
-            this.Padding = new Padding(0, 0, 8, 8);
-            this.FormBorderStyle = FormBorderStyle.FixedDialog;
-            this.MaximizeBox = false;
-            this.MinimizeBox = false;
-            this.ShowInTaskbar = false;
-            this.StartPosition = FormStartPosition.CenterParent;
+            DialogLayout.Finish(this, this.tableLayout, this.buttonOK, this.buttonCancel);
         }
     }
 }

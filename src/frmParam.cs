@@ -129,17 +129,6 @@ namespace MCXShape
             this.DialogResult = DialogResult.OK;
         }
 
-        private void AddRow(string caption, Control control)
-        {
-            System.Windows.Forms.Label label = new System.Windows.Forms.Label();
-            label.Text = caption;
-            label.AutoSize = true;
-            label.Anchor = AnchorStyles.Left;
-            control.Anchor = AnchorStyles.Left | AnchorStyles.Right;
-            tableLayout.Controls.Add(label);
-            tableLayout.Controls.Add(control);
-        }
-
         private static ComboBox NewList(params object[] items)
         {
             ComboBox combo = new ComboBox();
@@ -168,54 +157,33 @@ namespace MCXShape
             this.buttonOK = new Button();
             this.buttonCancel = new Button();
 
-            this.tableLayout.ColumnCount = 2;
-            this.tableLayout.AutoSize = true;
-            this.tableLayout.Location = new Point(8, 8);
-            this.tableLayout.ColumnStyles.Add(new ColumnStyle(SizeType.AutoSize));
-            this.tableLayout.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 320F));
+            DialogLayout.SetUpTable(this.tableLayout, 320F);
 
             this.checkBoxEnabled.Text = "Enabled";
             this.checkBoxEnabled.AutoSize = true;
 
-            AddRow("Label", this.textBoxLabel);
-            AddRow("Description", this.textBoxDescription);
-            AddRow("Min", this.textBoxMin);
-            AddRow("Max", this.textBoxMax);
-            AddRow("Default value", this.textBoxDefaultValue);
-            AddRow("Unit", this.textBoxUnit);
-            AddRow("Decimals", this.comboBoxDecimals);
-            AddRow("Level", this.comboBoxLevel);
-            AddRow(string.Empty, this.checkBoxEnabled);
-            AddRow("Mode", this.comboBoxRW);
-            AddRow("Visibility", this.textBoxVisibility);
-            AddRow("Text values (a;b;...)", this.textBoxTextValues);
-            AddRow("Variable name", this.textBoxVariableName);
-            AddRow("Notes", this.textBoxNote);
+            DialogLayout.AddRow(this.tableLayout, "Label", this.textBoxLabel);
+            DialogLayout.AddRow(this.tableLayout, "Description", this.textBoxDescription);
+            DialogLayout.AddRow(this.tableLayout, "Min", this.textBoxMin);
+            DialogLayout.AddRow(this.tableLayout, "Max", this.textBoxMax);
+            DialogLayout.AddRow(this.tableLayout, "Default value", this.textBoxDefaultValue);
+            DialogLayout.AddRow(this.tableLayout, "Unit", this.textBoxUnit);
+            DialogLayout.AddRow(this.tableLayout, "Decimals", this.comboBoxDecimals);
+            DialogLayout.AddRow(this.tableLayout, "Level", this.comboBoxLevel);
+            DialogLayout.AddRow(this.tableLayout, string.Empty, this.checkBoxEnabled);
+            DialogLayout.AddRow(this.tableLayout, "Mode", this.comboBoxRW);
+            DialogLayout.AddRow(this.tableLayout, "Visibility", this.textBoxVisibility);
+            DialogLayout.AddRow(this.tableLayout, "Text values (a;b;...)", this.textBoxTextValues);
+            DialogLayout.AddRow(this.tableLayout, "Variable name", this.textBoxVariableName);
+            DialogLayout.AddRow(this.tableLayout, "Notes", this.textBoxNote);
 
             this.buttonOK.Text = "OK";
             this.buttonOK.Click += new EventHandler(this.buttonOK_Click);
             this.buttonCancel.Text = "Cancel";
             this.buttonCancel.DialogResult = DialogResult.Cancel;
-            FlowLayoutPanel buttons = new FlowLayoutPanel();
-            buttons.FlowDirection = FlowDirection.RightToLeft;
-            buttons.AutoSize = true;
-            buttons.Anchor = AnchorStyles.Right;
-            buttons.Controls.Add(this.buttonCancel);
-            buttons.Controls.Add(this.buttonOK);
-            this.tableLayout.Controls.Add(buttons);
-            this.tableLayout.SetColumnSpan(buttons, 2);
+            DialogLayout.AddButtons(this.tableLayout, this.buttonOK, this.buttonCancel, 2);
 
-            this.Controls.Add(this.tableLayout);
-            this.AcceptButton = this.buttonOK;
-            this.CancelButton = this.buttonCancel;
-            this.AutoSize = true;
-            this.AutoSizeMode = AutoSizeMode.GrowAndShrink;
-            this.Padding = new Padding(0, 0, 8, 8);
-            this.FormBorderStyle = FormBorderStyle.FixedDialog;
-            this.MaximizeBox = false;
-            this.MinimizeBox = false;
-            this.ShowInTaskbar = false;
-            this.StartPosition = FormStartPosition.CenterParent;
+            DialogLayout.Finish(this, this.tableLayout, this.buttonOK, this.buttonCancel);
         }
     }
 }

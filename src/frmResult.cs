@@ -52,14 +52,7 @@ namespace MCXShape
             tableLayout.Controls.Add(question);
             tableLayout.SetColumnSpan(question, 2);
 
-            FlowLayoutPanel buttons = new FlowLayoutPanel();
-            buttons.FlowDirection = FlowDirection.RightToLeft;
-            buttons.AutoSize = true;
-            buttons.Anchor = AnchorStyles.Right;
-            buttons.Controls.Add(this.buttonCancel);
-            buttons.Controls.Add(this.buttonOK);
-            tableLayout.Controls.Add(buttons);
-            tableLayout.SetColumnSpan(buttons, 2);
+            DialogLayout.AddButtons(this.tableLayout, this.buttonOK, this.buttonCancel, 2);
         }
 
         private void InitializeComponent()
@@ -79,18 +72,8 @@ namespace MCXShape
             this.buttonCancel.Text = "Stop";
             this.buttonCancel.DialogResult = DialogResult.Cancel;
 
-            this.Controls.Add(this.tableLayout);
             this.Text = "I/O check";
-            this.AcceptButton = this.buttonOK;
-            this.CancelButton = this.buttonCancel;
-            this.AutoSize = true;
-            this.AutoSizeMode = AutoSizeMode.GrowAndShrink;
-            this.Padding = new Padding(0, 0, 8, 8);
-            this.FormBorderStyle = FormBorderStyle.FixedDialog;
-            this.MaximizeBox = false;
-            this.MinimizeBox = false;
-            this.ShowInTaskbar = false;
-            this.StartPosition = FormStartPosition.CenterParent;
+            DialogLayout.Finish(this, this.tableLayout, this.buttonOK, this.buttonCancel);
         }
     }
 }
