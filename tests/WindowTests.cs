@@ -99,7 +99,7 @@ namespace MCXShape.Tests
         }
 
         [Fact]
-        public void MenuTreeAddsEditsMovesAndRemovesMenusAndParameters()
+        public void MenuTreeAddsEditsAndRemovesMenusAndParameters()
         {
             window.Form.LoadProjectFile(project);
             Select("KEY_1");
