@@ -514,6 +514,9 @@ namespace MCXShape
                 return;
             }
 
+            // Mono commits the edited cell again each time CurrentCell moves in here, which fired
+            // this handler without end; it stays off until the copy is done.
+            this.m_ChangeValueGridParameters = false;
             // Coloumn 1 - ? Coloumn 18(m_ParamFirstLanguageCol +0)
             this.dataGridViewParam.CurrentCell = this.dataGridViewParam[e.ColumnIndex, e.RowIndex];
             // The cell value is cast to string, so the linked columns must hold string values or
@@ -540,6 +543,7 @@ namespace MCXShape
                 this.dataGridViewParam.CurrentCell = this.dataGridViewParam[11, e.RowIndex];
                 this.dataGridViewParam.CurrentCell.Value = newValue;
             }
+            this.m_ChangeValueGridParameters = true;
         }
 
 
@@ -560,6 +564,8 @@ namespace MCXShape
                 return;
             }
 
+            // Off while CurrentCell moves, as in the parameter grid (Mono re-commits the edit).
+            this.m_ChangeValueGridAlarms = false;
             this.dataGridViewAlarms.CurrentCell = this.dataGridViewAlarms[e.ColumnIndex, e.RowIndex];
             string newValue = (string)this.dataGridViewAlarms.CurrentCell.Value;
 
@@ -574,6 +580,7 @@ namespace MCXShape
                 this.dataGridViewAlarms.CurrentCell = this.dataGridViewAlarms[1, e.RowIndex];
                 this.dataGridViewAlarms.CurrentCell.Value = newValue;
             }
+            this.m_ChangeValueGridAlarms = true;
 
 
         }
@@ -591,7 +598,10 @@ namespace MCXShape
             int topRow = this.dataGridViewDIConfig.FirstDisplayedScrollingRowIndex;
 
 
+            // The read moves CurrentCell, on which Mono commits the edit again: off meanwhile.
+            m_ChangeValueGridConfigDI = false;
             GetMcxData_DigitalInput(topColumn, topRow);
+            m_ChangeValueGridConfigDI = true;
         }
 
 
@@ -631,7 +641,10 @@ namespace MCXShape
             // read before variable, it will be lost when grid is redrawn
             int topColumn = this.dataGridViewAIConfig.FirstDisplayedScrollingColumnIndex;
             int topRow = this.dataGridViewAIConfig.FirstDisplayedScrollingRowIndex;
+            // The read moves CurrentCell, on which Mono commits the edit again: off meanwhile.
+            m_ChangeValueGridConfigAI = false;
             GetMcxData_AnalogInput(topColumn, topRow);
+            m_ChangeValueGridConfigAI = true;
         }
 
 
@@ -647,7 +660,10 @@ namespace MCXShape
             int topRow = this.dataGridViewDOConfig.FirstDisplayedScrollingRowIndex;
 
 
+            // The read moves CurrentCell, on which Mono commits the edit again: off meanwhile.
+            m_ChangeValueGridConfigDO = false;
             GetMcxData_DigitalOutput(topColumn, topRow);
+            m_ChangeValueGridConfigDO = true;
         }
 
 
@@ -687,7 +703,10 @@ namespace MCXShape
             int topRow = this.dataGridViewAOConfig.FirstDisplayedScrollingRowIndex;
 
 
+            // The read moves CurrentCell, on which Mono commits the edit again: off meanwhile.
+            m_ChangeValueGridConfigAO = false;
             GetMcxData_AnalogOutput(topColumn, topRow);
+            m_ChangeValueGridConfigAO = true;
         }
 
 
@@ -707,6 +726,8 @@ namespace MCXShape
                 return;
             }
 
+            // Off while CurrentCell moves, as in the parameter grid (Mono re-commits the edit).
+            this.m_ChangeValueGridStrings = false;
             this.dataGridViewAppStrings.CurrentCell = this.dataGridViewAppStrings[e.ColumnIndex, e.RowIndex];
             string newValue = (string)this.dataGridViewAppStrings.CurrentCell.Value;
 
@@ -721,6 +742,7 @@ namespace MCXShape
                 this.dataGridViewAppStrings.CurrentCell = this.dataGridViewAppStrings[1, e.RowIndex];
                 this.dataGridViewAppStrings.CurrentCell.Value = newValue;
             }
+            this.m_ChangeValueGridStrings = true;
         }
 
        

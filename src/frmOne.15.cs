@@ -805,22 +805,12 @@ namespace MCXShape
 			p_CurrRowParam = rowIndex;
 			p_CurrColParam = colIndex;
 
-			int iLocLeft = dataGridViewParam.Left;
-			// Counts the columns to the left of column 4 that are on screen, assuming the first
-			// displayed scrolling column is never below 2. For example, with first displayed
-			// column 3 this gives 3, so the widths of columns 0..2 are summed.
-			int iColNum = 4 - (dataGridViewParam.FirstDisplayedScrollingColumnIndex - 2);
-
-			for(int j = 0; j < iColNum; j++)
-			{
-				iLocLeft = iLocLeft + dataGridViewParam.Columns[j].Width;
-			}
-			
-			comboBoxParam.Left = iLocLeft+1;
-			// Row top assumes a header about 20 pixels high and rows exactly 18 pixels high.
-			// Changing the grid's header height or row template leaves the combo box offset from
-			// the cell.
-			comboBoxParam.Top = dataGridViewParam.Top + 20 + (rowIndex - dataGridViewParam.FirstDisplayedScrollingRowIndex) * 18;
+			// The combo box goes over the cell as the grid shows it. Mono never updates
+			// FirstDisplayedScrollingColumnIndex/RowIndex on scrolling (0 unless set), so the
+			// position worked out from them put the combo box over the Decimals column.
+			System.Drawing.Rectangle cellRect = dataGridViewParam.GetCellDisplayRectangle(4, rowIndex, false);
+			comboBoxParam.Left = dataGridViewParam.Left + cellRect.Left + 1;
+			comboBoxParam.Top = dataGridViewParam.Top + cellRect.Top;
 			comboBoxParam.Height = 18;
 			comboBoxParam.Width = dataGridViewParam.Columns[4].Width;
 

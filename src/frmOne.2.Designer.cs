@@ -3046,7 +3046,9 @@ namespace MCXShape
       this.dataGridViewFunctionalities.RowHeadersBorderStyle = System.Windows.Forms.DataGridViewHeaderBorderStyle.Single;
       this.dataGridViewFunctionalities.RowHeadersVisible = false;
       this.dataGridViewFunctionalities.RowHeadersWidthSizeMode = System.Windows.Forms.DataGridViewRowHeadersWidthSizeMode.DisableResizing;
-      this.dataGridViewFunctionalities.RowTemplate.Height = 18;
+      // 20, not 18: Mono draws no text that does not fit the row whole, and the 9 pt fonts
+      // DrawFuctionalitiesPage gives every cell need more than 18 pixels.
+      this.dataGridViewFunctionalities.RowTemplate.Height = 20;
       this.dataGridViewFunctionalities.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.CellSelect;
       this.dataGridViewFunctionalities.Size = new System.Drawing.Size(986, 415);
       this.dataGridViewFunctionalities.TabIndex = 18;
