@@ -230,5 +230,17 @@ namespace MCXShape.Tests
             Assert.False(Written("AGF_Package.rc"));
             Assert.False(Written("main.pk"));
         }
+
+        [Fact]
+        public void MyKCopyStartsTheManagerAndReportsItsExitCode()
+        {
+            Open("compile.bat");
+            // Nothing compiled yet: the stand-in has nothing to copy and exits 2.
+            List<string> shown = window.Answering(() => window.Call("btn_Myk_Click", null, EventArgs.Empty));
+            Assert.Contains(shown, t => t.Contains("Error in Copy Procedure! Error Code = 2"));
+
+            GenerateAndCompile();
+            Assert.Empty(window.Answering(() => window.Call("btn_Myk_Click", null, EventArgs.Empty)));
+        }
     }
 }
