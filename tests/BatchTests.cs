@@ -146,17 +146,6 @@ namespace MCXShape.Tests
             throw new FileNotFoundException("stubs/" + name + " not found above the test assembly");
         }
 
-        static Control Find(Control parent, string text)
-        {
-            foreach (Control child in parent.Controls)
-            {
-                Control found = child.Text == text ? child : Find(child, text);
-                if (found != null)
-                    return found;
-            }
-            return null;
-        }
-
         /// <summary>
         /// Opens the project and names the compile script in Tools > Options.
         /// </summary>
@@ -224,7 +213,7 @@ namespace MCXShape.Tests
             List<string> shown = GenerateAndCompile(dialog =>
             {
                 if (dialog is frmResult)
-                    dialog.AcceptButton = (Button)Find(dialog, "Stop");
+                    dialog.AcceptButton = MainWindow.Find<Button>(dialog, b => b.Text == "Stop");
             });
             Assert.Contains(shown, t => t.StartsWith("I/O check") && t.Contains("FAILED Digital inputs not on the device"));
             Assert.False(Written("AGF_Package.rc"));

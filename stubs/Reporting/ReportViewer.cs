@@ -56,14 +56,6 @@ namespace Microsoft.Reporting.WinForms
         }
 
         /// <summary>
-        /// Number of rows shown, headings included.
-        /// </summary>
-        public int RowCount
-        {
-            get { return lines.Count; }
-        }
-
-        /// <summary>
         /// Empties the report and sets its title and column headers.
         /// </summary>
         public void Clear(string reportTitle, params string[] columnHeaders)
