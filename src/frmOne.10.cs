@@ -496,9 +496,8 @@ namespace MCXShape
      
         /// <summary>
         /// Keeps column 1 (description) in step with the current language's description column, and
-        /// column 11 (text values) in step with the current language's text-value column. The copy
-        /// fires this handler again, but the copied value is the same, so the second pass writes
-        /// only what is already there.
+        /// column 11 (text values) in step with the current language's text-value column. The handler
+        /// is off while it copies, so the copy does not fire it again.
         /// </summary>
         private void dataGridViewParam_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {

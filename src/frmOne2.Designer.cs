@@ -407,7 +407,7 @@ namespace MCXShape
         {
             toolStripTextBoxParamLabel.Text = string.Empty;
             this.m_SelectedParamID = 0;
-            DrawParameterGrid();
+            ColorParameterGrid(0);
         }
 
         private void toolStripTextBoxParamLabel_KeyPress(object sender, KeyPressEventArgs e)

@@ -26,7 +26,6 @@ namespace MCXShape
 
         private ToolStrip toolStrip;
         private ToolStripButton toolStripButtonPrint;
-        private ToolStripButton toolStripButtonPreview;
         private ToolStripButton toolStripButtonClose;
         private ReportViewer reportViewer;
 
@@ -53,17 +52,14 @@ namespace MCXShape
         {
             toolStrip = new ToolStrip();
             toolStripButtonPrint = new ToolStripButton();
-            toolStripButtonPreview = new ToolStripButton();
             toolStripButtonClose = new ToolStripButton();
             reportViewer = new ReportViewer();
 
             toolStripButtonPrint.Text = "Print...";
             toolStripButtonPrint.Click += toolStripButtonPrint_Click;
-            toolStripButtonPreview.Text = "Print preview";
-            toolStripButtonPreview.Click += toolStripButtonPreview_Click;
             toolStripButtonClose.Text = "Close";
             toolStripButtonClose.Click += toolStripButtonClose_Click;
-            toolStrip.Items.AddRange(new ToolStripItem[] { toolStripButtonPrint, toolStripButtonPreview, new ToolStripSeparator(), toolStripButtonClose });
+            toolStrip.Items.AddRange(new ToolStripItem[] { toolStripButtonPrint, new ToolStripSeparator(), toolStripButtonClose });
 
             reportViewer.Dock = DockStyle.Fill;
 
@@ -97,18 +93,6 @@ namespace MCXShape
         private void toolStripButtonPrint_Click(object sender, EventArgs e)
         {
             PrintReport(true);
-        }
-
-        private void toolStripButtonPreview_Click(object sender, EventArgs e)
-        {
-            try
-            {
-                reportViewer.ShowPrintPreview();
-            }
-            catch (Exception ex)
-            {
-                MessageBox.Show("Print preview failed: " + ex.Message, "Attention", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-            }
         }
 
         private void toolStripButtonClose_Click(object sender, EventArgs e)

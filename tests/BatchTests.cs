@@ -7,7 +7,6 @@ using System.Reflection;
 using System.Windows.Forms;
 using MCXShape;
 using Xunit;
-using Xunit.Abstractions;
 
 namespace MCXShape.Tests
 {
@@ -19,40 +18,33 @@ namespace MCXShape.Tests
         readonly string folder = SampleProject.NewFolder();
         readonly string home = SampleProject.NewFolder();
         readonly string project;
-        readonly ITestOutputHelper log;
 
-        public BatchTests(ITestOutputHelper log)
+        public BatchTests()
         {
-            this.log = log;
             project = Path.Combine(folder, "P.mcxs");
             SampleProject.Save(SampleProject.Build(), project);
         }
 
         /// <summary>
-        /// Runs MCXShape.exe (beside this assembly) with a fresh home and returns its exit code;
+        /// Runs MCXShape.exe (beside this assembly) with the given home and returns its exit code;
         /// a run that does not end within a minute is killed and fails the test.
         /// </summary>
-        int Run(params string[] args)
+        public static int Run(string home, params string[] args)
         {
             string exe = Path.Combine(TestFolder(), "MCXShape.exe");
             ProcessStartInfo start = new ProcessStartInfo("mono", "--debug \"" + exe + "\" " + string.Join(" ", args.Select(a => "\"" + a + "\"")));
             start.UseShellExecute = false;
-            start.RedirectStandardOutput = true;
-            start.RedirectStandardError = true;
             start.WorkingDirectory = Path.GetDirectoryName(exe);
             start.EnvironmentVariables["MONO_IOMAP"] = "all";
             start.EnvironmentVariables["HOME"] = home;
             using (Process process = Process.Start(start))
             {
-                var output = process.StandardOutput.ReadToEndAsync();
-                var errors = process.StandardError.ReadToEndAsync();
                 if (!process.WaitForExit(60000))
                 {
                     process.Kill();
                     Assert.Fail("MCXShape " + string.Join(" ", args) + " did not end within a minute");
                 }
                 process.WaitForExit();
-                log.WriteLine(output.Result + errors.Result);
                 return process.ExitCode;
             }
         }
@@ -75,15 +67,15 @@ namespace MCXShape.Tests
         [Fact]
         public void AutoLoadGeneratesTheSourcesAndEveryGatewayAndExitsZero()
         {
-            Assert.Equal(0, Run("-auto", "-load", project, "-generate", "-netbiter", "-bacnet", "-lonworks", "-eWon", "-mcxweb", "-can485gw", "-tcfile", "MCXS"));
+            Assert.Equal(0, Run(home, "-auto", "-load", project, "-generate", "-netbiter", "-bacnet", "-lonworks", "-eWon", "-mcxweb", "-can485gw", "-tcfile", "MCXS"));
 
             Assert.Contains("#define USE_PUMP", Read("AGF_Define.c"));
             Assert.Contains("Room setpoint", Read("AGF_Params.c"));
             Assert.Contains("name=\"Room setpoint\"", Read("NetBiter/TestApp_NetBiter.xml"));
-            Assert.Contains("int modbus_float[]", Read("CAN_RS485/AGF_ADDRESS.c"));
+            Assert.Contains("int modbus_float[] = {9728,9730", Read("CAN_RS485/AGF_ADDRESS.c"));
             Assert.Contains("St1", Read("BACnet/config.csv"));
             Assert.Contains("nvoParam_St1", Read("LonWorks/config.csv"));
-            Assert.Contains("Room setpoint", Read("eWon/TestApp_eWon.csv"));
+            Assert.Contains("Room setpoint;MODBUS;A;8193", Read("eWon/TestApp_eWon.csv"));
             Assert.Contains("<AppName>TestApp</AppName>", Read("MCXWeb/apps/TestApp.tem"));
         }
 
@@ -91,7 +83,7 @@ namespace MCXShape.Tests
         public void AutoWritesIntoBinOnlyWhatWasAskedFor()
         {
             Directory.CreateDirectory(Path.Combine(folder, "BIN"));
-            Assert.Equal(0, Run("-auto", "-load", project, "-can485gw", "-tcfile", "MCXS"));
+            Assert.Equal(0, Run(home, "-auto", "-load", project, "-can485gw", "-tcfile", "MCXS"));
 
             Read("BIN/CAN_RS485/AGF_ADDRESS.c");
             // NetBiter and CAN/RS485 come from one writer: the file not asked for is deleted.
@@ -103,7 +95,7 @@ namespace MCXShape.Tests
         [Fact]
         public void AutoWithNeitherLoadNorImportExitsOne()
         {
-            Assert.Equal(1, Run("-auto", "-generate", "-netbiter", "-tcfile", "MCXS"));
+            Assert.Equal(1, Run(home, "-auto", "-generate", "-netbiter", "-tcfile", "MCXS"));
             Assert.Equal(new string[] { project }, Directory.GetFiles(folder, "*", SearchOption.AllDirectories));
         }
     }

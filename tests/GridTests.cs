@@ -40,8 +40,6 @@ namespace MCXShape.Tests
 
         static string Text(LanguageDescription l) => l.Description;
 
-        static void Yes(Form box) => MainWindow.Find<Button>(box, b => b.Text.Replace("&", "") == "Yes")?.PerformClick();
-
         // The cell goes into edit mode, takes the text or item, and the edit is committed.
         static void Type(DataGridView grid, int col, int row, string value)
         {
@@ -93,7 +91,7 @@ namespace MCXShape.Tests
             Type(grid, 1, 2, "Pump stop");
             Click("AlarmsCopyDesc");
             Row(grid, 1, "AlarmsInsert");
-            Click("AlarmsRemove", Yes);
+            Click("AlarmsRemove", MainWindow.Pressing("Yes"));
 
             var saved = Saved();
             Assert.Equal(new[] { "A01", "A02", "A03" }, saved.AlarmList.Select(a => a.Label));
@@ -115,7 +113,7 @@ namespace MCXShape.Tests
             Assert.Equal(new[] { "Bye", "Hello IT" }, new[] { grid[2, 1].Value, grid[3, 1].Value });
             Click("CopyFirstElement");
             Click("StringsAdd");
-            Row(grid, 2, "StringsRemove", Yes);
+            Row(grid, 2, "StringsRemove", MainWindow.Pressing("Yes"));
 
             var saved = Saved().GeneralStringsInstance.AppStringList;
             Assert.Equal(new[] { 1, 2 }, saved.Select(s => s.CodeID));

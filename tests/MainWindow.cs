@@ -101,6 +101,19 @@ namespace MCXShape.Tests
             };
         }
 
+        /// <summary>
+        /// An answer that presses the dialog's button of that text.
+        /// </summary>
+        public static Action<Form> Pressing(string button)
+        {
+            return delegate(Form dialog)
+            {
+                Button found = Find<Button>(dialog, b => b.Text.Replace("&", "") == button);
+                if (found != null)
+                    found.PerformClick();
+            };
+        }
+
         public static T Find<T>(Control parent, Predicate<T> match) where T : Control
         {
             foreach (Control child in parent.Controls)

@@ -9,8 +9,8 @@ using Xunit;
 namespace MCXShape.Tests
 {
     /// <summary>
-    /// The Print menu entries and the toolbar's print button, each opening the report of the
-    /// project in the main window.
+    /// The Print menu entries, each opening the report of the project in the main window (the
+    /// toolbar's print button makes the same call as Print Variable List).
     /// </summary>
     public class ReportTests : IDisposable
     {
@@ -54,8 +54,7 @@ namespace MCXShape.Tests
         [InlineData("PrintE_toolStripMenu_Click", "I/O configuration", "Channel|Function|Define|Type|Min|Max|Decimals", "DO1|Pump relay", "|DO_Pump|N.O.|||")]
         [InlineData("PrintF_toolStripMenu_Click", "Alarm list", "Label|Description|Enabled|Reset|Startup delay|Steady delay|Relays", "A02|Pump fault", "|Yes|Manual|0|0|Warning")]
         [InlineData("PrintG_toolStripMenu_Click", "Status variable list", "Label|Description|Min|Max|Unit|R/W", "T1|Room temperature", "|-50.0|140.0|°C|RW")]
-        [InlineData("PrintV_toolStripMenu_Click", "Variable list", "Label|Description|Min|Max|R/W|Unit|Address", "DI|DIGITAL INPUTS", "|||||")]
-        [InlineData("toolStripButtonPrint_Click", "Variable list", "Label|Description|Min|Max|R/W|Unit|Address", "1|Door switch", "|0|1|Read|N.O.|9729.08")]
+        [InlineData("PrintV_toolStripMenu_Click", "Variable list", "Label|Description|Min|Max|R/W|Unit|Address", "1|Door switch", "|0|1|Read|N.O.|9729.08")]
         public void EachPrintEntryShowsTheProjectsReport(string handler, string name, string columns, string rowStart, string rowEnd)
         {
             string path = Path.Combine(folder, "Test.mcxs");

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
 using MCXShape;
@@ -18,14 +17,10 @@ namespace MCXShape.Tests
     {
         readonly string folder = SampleProject.NewFolder();
         readonly MainWindow window = new MainWindow();
-        // The program and its data files, as the build lays them beside the tests (xunit runs a
-        // shadow copy of the assemblies alone).
-        static readonly string Bin = AppDomain.CurrentDomain.BaseDirectory;
-
         public SpreadsheetTests()
         {
             // The program looks for its workbook templates in its own folder, the start folder.
-            window.SetField("m_CurrentWorkDirectory", Bin.TrimEnd('/'));
+            window.SetField("m_CurrentWorkDirectory", BatchTests.TestFolder());
             string path = Path.Combine(folder, "Test.mcxs");
             SampleProject.Save(SampleProject.Build(), path);
             window.Form.LoadProjectFile(path);
@@ -98,29 +93,6 @@ namespace MCXShape.Tests
             "<DecodeXlsType>2</DecodeXlsType><ApplicationType>2</ApplicationType><Multilanguages>true</Multilanguages>" +
             "<LanguageInportList><string>EN</string><string>IT</string></LanguageInportList></MCXShapeAppCfg>";
 
-        /// <summary>
-        /// Runs the program's batch mode in a process of its own, with a fresh home, and returns
-        /// its exit code. A run that does not end within a minute is killed and fails the test.
-        /// </summary>
-        int RunBatch(params string[] args)
-        {
-            string exe = Path.Combine(Bin, "MCXShape.exe");
-            ProcessStartInfo info = new ProcessStartInfo("mono", "--debug \"" + exe + "\" " + string.Join(" ", args));
-            info.UseShellExecute = false;
-            info.WorkingDirectory = Path.GetDirectoryName(exe);
-            info.EnvironmentVariables["MONO_IOMAP"] = "all";
-            info.EnvironmentVariables["HOME"] = Directory.CreateDirectory(Path.Combine(folder, "home")).FullName;
-            using (Process process = Process.Start(info))
-            {
-                if (!process.WaitForExit(60000))
-                {
-                    process.Kill();
-                    Assert.Fail("batch mode did not end: " + string.Join(" ", args));
-                }
-                return process.ExitCode;
-            }
-        }
-
         [Fact]
         public void BatchImportTurnsTheWorkbookIntoCSources()
         {
@@ -128,7 +100,7 @@ namespace MCXShape.Tests
             Write(ImportWorkbook(), Path.Combine(dir, "P.xls"));
             File.WriteAllText(Path.Combine(dir, "MCXShapeAppCfg.xml"), AppCfg);
 
-            Assert.Equal(0, RunBatch("-auto", "-import", Path.Combine(dir, "P.xls"), "-generate", "-multilanguage"));
+            Assert.Equal(0, BatchTests.Run(SampleProject.NewFolder(), "-auto", "-import", Path.Combine(dir, "P.xls"), "-generate", "-multilanguage"));
 
             Assert.Contains("{\"SET\",!\"Setpoints\",1,114,0,0}", File.ReadAllText(Path.Combine(dir, "AGF_MenuDef.c")));
             Assert.Contains("{SetPoint_ID, \"St1\",!\"Setpoint ambiente\", -500,990,50,", File.ReadAllText(Path.Combine(dir, "AGF_Params_IT.c")));
@@ -144,7 +116,7 @@ namespace MCXShape.Tests
             string dir = Directory.CreateDirectory(Path.Combine(folder, "nocfg")).FullName;
             Write(ImportWorkbook(), Path.Combine(dir, "P.xls"));
 
-            Assert.Equal(1, RunBatch("-auto", "-import", Path.Combine(dir, "P.xls"), "-generate"));
+            Assert.Equal(1, BatchTests.Run(SampleProject.NewFolder(), "-auto", "-import", Path.Combine(dir, "P.xls"), "-generate"));
             Assert.Empty(Directory.GetFiles(dir, "*.c"));
         }
 
@@ -174,37 +146,11 @@ namespace MCXShape.Tests
             Assert.Single(shown);
         }
 
-        /// <summary>
-        /// Fills a file dialog, shown by Mono as a form of its own, with the path and accepts it.
-        /// </summary>
-        static Action<Form> Choose(string path)
-        {
-            return dialog =>
-            {
-                foreach (Control c in All(dialog))
-                    if (c.GetType() == typeof(ComboBox) && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown)
-                        c.Text = path;
-                foreach (Control c in All(dialog))
-                    if (c is Button && (c.Text == "Save" || c.Text == "Open"))
-                        ((Button)c).PerformClick();
-            };
-        }
-
-        static IEnumerable<Control> All(Control parent)
-        {
-            foreach (Control c in parent.Controls)
-            {
-                yield return c;
-                foreach (Control d in All(c))
-                    yield return d;
-            }
-        }
-
         [Fact]
         public void LanguageFileRoundTripBringsBackAnEditedTranslation()
         {
             string xls = Path.Combine(folder, "Lang.xls");
-            List<string> shown = window.Answering(() => window.Call("ExportFiletoolStripMenuItem_Click", null, EventArgs.Empty), Choose(xls));
+            List<string> shown = window.Answering(() => window.Call("ExportFiletoolStripMenuItem_Click", null, EventArgs.Empty), MainWindow.Choosing(xls));
             Assert.Contains(shown, s => s.Contains("Export completed!"));
 
             HSSFWorkbook book = Read(xls);
@@ -212,7 +158,7 @@ namespace MCXShape.Tests
             book.GetSheet("Parameters").GetRow(2).GetCell(4).SetCellValue("Setpoint ambiente");
             Write(book, xls);
 
-            shown = window.Answering(() => window.Call("ImportFiletoolStripMenuItem_Click", null, EventArgs.Empty), Choose(xls));
+            shown = window.Answering(() => window.Call("ImportFiletoolStripMenuItem_Click", null, EventArgs.Empty), MainWindow.Choosing(xls));
             Assert.Contains(shown, s => s.Contains("Import completed!"));
             Assert.Equal("Setpoint ambiente", window.Data.ParamList[0].LanguageDescriptionList[1].Description);
             Assert.Equal("Pump delay IT", window.Data.ParamList[1].LanguageDescriptionList[1].Description);
@@ -222,7 +168,7 @@ namespace MCXShape.Tests
         public void MenuStructureExportListsTheMenuTree()
         {
             string xls = Path.Combine(folder, "Menus.xls");
-            List<string> shown = window.Answering(() => window.Call("ExportMenutoolStripMenuItem_Click", null, EventArgs.Empty), Choose(xls));
+            List<string> shown = window.Answering(() => window.Call("ExportMenutoolStripMenuItem_Click", null, EventArgs.Empty), MainWindow.Choosing(xls));
             Assert.Contains(shown, s => s.Contains("Export completed!"));
 
             HSSFWorkbook book = Read(xls);

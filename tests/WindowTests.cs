@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -42,16 +43,6 @@ namespace MCXShape.Tests
         static void Type(Form dialog, string field, string text)
         {
             ((Control)dialog.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).Text = text;
-        }
-
-        static Action<Form> Pressing(string button)
-        {
-            return delegate(Form dialog)
-            {
-                Button found = MainWindow.Find<Button>(dialog, b => b.Text.Replace("&", "") == button);
-                if (found != null)
-                    found.PerformClick();
-            };
         }
 
         void Select(string nodeName)
@@ -122,10 +113,10 @@ namespace MCXShape.Tests
             Select("KEY_" + added.MenuID);
             Assert.Contains(Click("toolStripMenuItemRemove_Click"), t => t.Contains("can not remove"));
             Select("PAR_" + param.ParamID);
-            Click("toolStripMenuItemRemove_Click", Pressing("Yes"));
+            Click("toolStripMenuItemRemove_Click", MainWindow.Pressing("Yes"));
             Assert.DoesNotContain(window.Data.ParamList, p => p.Label == "P09");
             Select("KEY_" + added.MenuID);
-            Click("toolStripMenuItemRemove_Click", Pressing("Yes"));
+            Click("toolStripMenuItemRemove_Click", MainWindow.Pressing("Yes"));
             Assert.DoesNotContain(window.Data.MenuList, m => m.MenuID == added.MenuID);
 
             Click("toolStripMenuItemEspandi_Click");
@@ -143,7 +134,7 @@ namespace MCXShape.Tests
             SampleProject.Save(data, project);
             window.Form.LoadProjectFile(project);
 
-            Click("toolStripMenuItemSortParam_Click", Pressing("Yes"));
+            Click("toolStripMenuItemSortParam_Click", MainWindow.Pressing("Yes"));
             Assert.Equal(new string[] { "P01", "St1" }, window.Data.ParamList.Select(p => p.Label).ToArray());
         }
 
@@ -151,12 +142,19 @@ namespace MCXShape.Tests
         public void ParameterGridSearchesAndSelectsForTheGateway()
         {
             window.Form.LoadProjectFile(project);
+            DataGridView grid = Control<DataGridView>("dataGridViewParam");
+            grid[3, 2].Value = "300"; // P01's Max, typed before the search
             Control<ToolStripTextBox>("toolStripTextBoxParamLabel").Text = "p01";
             Click("toolStripMenuItemApplySearch_Click");
             Assert.Equal(2, (int)window.Field("m_SelectedParamID"));
+            Assert.Equal(Color.Khaki, grid.Rows[2].DefaultCellStyle.BackColor);
             Click("toolStripMenuItemCancelSearch_Click");
             Assert.Equal(0, (int)window.Field("m_SelectedParamID"));
             Assert.Equal("", Control<ToolStripTextBox>("toolStripTextBoxParamLabel").Text);
+            Assert.NotEqual(Color.Khaki, grid.Rows[2].DefaultCellStyle.BackColor);
+            Assert.Equal("300", grid[3, 2].Value);
+            Click("saveToolStripMenuItem_Click");
+            Assert.Equal("300", SampleProject.Load(project).ParamList[1].Max);
 
             Control<ToolStripTextBox>("toolStripTextBoxParamLabel").Text = "ZZZ";
             Assert.Contains(Click("toolStripMenuItemApplySearch_Click"), t => t.Contains("Label not found"));
@@ -183,7 +181,7 @@ namespace MCXShape.Tests
             Assert.All(window.Data.StatusVarList, p => Assert.False(p.GatewaySelected));
 
             grid.CurrentCell = grid[0, grid.RowCount - 1];
-            Click("toolStripMenuItemStatusVarRemove_Click", Pressing("Yes"));
+            Click("toolStripMenuItemStatusVarRemove_Click", MainWindow.Pressing("Yes"));
             Assert.Equal(2, window.Data.StatusVarList.Count);
         }
 
@@ -243,7 +241,7 @@ namespace MCXShape.Tests
             try
             {
                 FormClosingEventArgs closing = new FormClosingEventArgs(CloseReason.UserClosing, false);
-                List<string> shown = window.Answering(() => window.Call("frmOne_FormClosing", window.Form, closing), Pressing("Yes"));
+                List<string> shown = window.Answering(() => window.Call("frmOne_FormClosing", window.Form, closing), MainWindow.Pressing("Yes"));
                 Assert.Contains(shown, t => t.Contains("Do you want to save before exiting?"));
                 Assert.Equal("Changed", SampleProject.Load(project).AppDescription);
                 using (Microsoft.Win32.RegistryKey settings = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("SOFTWARE\\MCXSHAPE"))

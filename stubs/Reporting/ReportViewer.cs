@@ -168,20 +168,6 @@ namespace Microsoft.Reporting.WinForms
             printDocument.Print();
         }
 
-        /// <summary>
-        /// Shows the pages as they will be printed.
-        /// </summary>
-        public void ShowPrintPreview()
-        {
-            using (PrintPreviewDialog dialog = new PrintPreviewDialog())
-            {
-                dialog.Document = printDocument;
-                dialog.Width = 900;
-                dialog.Height = 700;
-                dialog.ShowDialog(this);
-            }
-        }
-
         private void printDocument_BeginPrint(object sender, PrintEventArgs e)
         {
             printLine = 0;
