@@ -36,6 +36,19 @@ namespace MCXShape
         }
 
         /// <summary>
+        /// Adds a check box on a row of its own, across the given number of columns.
+        /// </summary>
+        public static CheckBox AddCheckBox(TableLayoutPanel table, string text, int columnSpan)
+        {
+            CheckBox checkBox = new CheckBox();
+            checkBox.Text = text;
+            checkBox.AutoSize = true;
+            table.Controls.Add(checkBox);
+            table.SetColumnSpan(checkBox, columnSpan);
+            return checkBox;
+        }
+
+        /// <summary>
         /// Puts the two buttons, right-aligned, in a row of their own at the end of the table.
         /// </summary>
         public static void AddButtons(TableLayoutPanel table, Button ok, Button cancel, int columnSpan)

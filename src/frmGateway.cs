@@ -153,16 +153,6 @@ namespace MCXShape
             textBoxLonWorksUnitList.Enabled = checkBoxLonWorksMultiUnit.Checked;
         }
 
-        private CheckBox AddCheckBox(string text)
-        {
-            CheckBox checkBox = new CheckBox();
-            checkBox.Text = text;
-            checkBox.AutoSize = true;
-            tableLayout.Controls.Add(checkBox);
-            tableLayout.SetColumnSpan(checkBox, 2);
-            return checkBox;
-        }
-
         private void InitializeComponent()
         {
             this.tableLayout = new TableLayoutPanel();
@@ -178,13 +168,13 @@ namespace MCXShape
 
             DialogLayout.SetUpTable(this.tableLayout, 260F);
 
-            this.checkBoxNetBiter = AddCheckBox("Save NetBiter file");
-            this.checkBoxLonWorks = AddCheckBox("Save LonWorks file");
-            this.checkBoxEWON = AddCheckBox("Save eWon files");
-            this.checkBoxCanRs485 = AddCheckBox("Save CAN/RS485 file");
-            this.checkBoxBACnet = AddCheckBox("Save BACnet file");
-            this.checkBoxBACnetEde = AddCheckBox("Save BACnet EDE file");
-            this.checkBoxWeb = AddCheckBox("Save Web file");
+            this.checkBoxNetBiter = DialogLayout.AddCheckBox(this.tableLayout, "Save NetBiter file", 2);
+            this.checkBoxLonWorks = DialogLayout.AddCheckBox(this.tableLayout, "Save LonWorks file", 2);
+            this.checkBoxEWON = DialogLayout.AddCheckBox(this.tableLayout, "Save eWon files", 2);
+            this.checkBoxCanRs485 = DialogLayout.AddCheckBox(this.tableLayout, "Save CAN/RS485 file", 2);
+            this.checkBoxBACnet = DialogLayout.AddCheckBox(this.tableLayout, "Save BACnet file", 2);
+            this.checkBoxBACnetEde = DialogLayout.AddCheckBox(this.tableLayout, "Save BACnet EDE file", 2);
+            this.checkBoxWeb = DialogLayout.AddCheckBox(this.tableLayout, "Save Web file", 2);
 
             DialogLayout.AddRow(this.tableLayout, "BACnet device serial number (EDE)", this.textBoxBacnetSerialNumberEDE);
 
@@ -199,11 +189,11 @@ namespace MCXShape
             this.comboBoxBacnetSerialSettings.Items.AddRange(new object[] { "8;N;1", "8;N;2", "8;E;1", "8;O;1" });
             DialogLayout.AddRow(this.tableLayout, "BACnet MS/TP data;parity;stop", this.comboBoxBacnetSerialSettings);
 
-            this.checkBoxBacnetMultiUnit = AddCheckBox("BACnet multi-unit");
+            this.checkBoxBacnetMultiUnit = DialogLayout.AddCheckBox(this.tableLayout, "BACnet multi-unit", 2);
             this.checkBoxBacnetMultiUnit.CheckedChanged += new EventHandler(this.UpdateEnabledControls);
             DialogLayout.AddRow(this.tableLayout, "BACnet unit list", this.textBoxBacnetUnitList);
 
-            this.checkBoxLonWorksMultiUnit = AddCheckBox("LonWorks multi-unit");
+            this.checkBoxLonWorksMultiUnit = DialogLayout.AddCheckBox(this.tableLayout, "LonWorks multi-unit", 2);
             this.checkBoxLonWorksMultiUnit.CheckedChanged += new EventHandler(this.UpdateEnabledControls);
             DialogLayout.AddRow(this.tableLayout, "LonWorks unit list", this.textBoxLonWorksUnitList);
 

@@ -118,16 +118,6 @@ namespace MCXShape
             this.DialogResult = DialogResult.OK;
         }
 
-        private CheckBox AddCheckBox(string text)
-        {
-            CheckBox checkBox = new CheckBox();
-            checkBox.Text = text;
-            checkBox.AutoSize = true;
-            tableLayout.Controls.Add(checkBox);
-            tableLayout.SetColumnSpan(checkBox, 3);
-            return checkBox;
-        }
-
         private void InitializeComponent()
         {
             this.tableLayout = new TableLayoutPanel();
@@ -136,34 +126,26 @@ namespace MCXShape
             this.buttonOK = new Button();
             this.buttonCancel = new Button();
 
+            // The table's two columns and a third for the Browse button.
+            DialogLayout.SetUpTable(this.tableLayout, 300F);
             this.tableLayout.ColumnCount = 3;
-            this.tableLayout.AutoSize = true;
-            this.tableLayout.Location = new Point(8, 8);
-            this.tableLayout.ColumnStyles.Add(new ColumnStyle(SizeType.AutoSize));
-            this.tableLayout.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 300F));
             this.tableLayout.ColumnStyles.Add(new ColumnStyle(SizeType.AutoSize));
 
-            Label label = new Label();
-            label.Text = "File to merge";
-            label.AutoSize = true;
-            label.Anchor = AnchorStyles.Left;
-            this.textBoxFileName.Anchor = AnchorStyles.Left | AnchorStyles.Right;
             this.buttonBrowse.Text = "Browse...";
             this.buttonBrowse.Click += new EventHandler(this.buttonBrowse_Click);
-            this.tableLayout.Controls.Add(label);
-            this.tableLayout.Controls.Add(this.textBoxFileName);
+            DialogLayout.AddRow(this.tableLayout, "File to merge", this.textBoxFileName);
             this.tableLayout.Controls.Add(this.buttonBrowse);
 
-            this.checkBoxMenuDescriptions = AddCheckBox("Overwrite menu descriptions");
-            this.checkBoxParamsDescriptions = AddCheckBox("Overwrite parameter descriptions");
-            this.checkBoxAlarmsDescriptions = AddCheckBox("Overwrite alarm descriptions");
-            this.checkBoxStringsDescriptions = AddCheckBox("Overwrite string descriptions");
-            this.checkBoxIODescriptions = AddCheckBox("Overwrite I/O descriptions");
-            this.checkBoxLabels = AddCheckBox("Overwrite labels");
-            this.checkBoxLevel = AddCheckBox("Overwrite levels");
-            this.checkBoxKappa = AddCheckBox("Overwrite parameter enabling");
-            this.checkBoxVisibility = AddCheckBox("Overwrite visibility");
-            this.checkBoxRW = AddCheckBox("Overwrite R/W mode");
+            this.checkBoxMenuDescriptions = DialogLayout.AddCheckBox(this.tableLayout, "Overwrite menu descriptions", 3);
+            this.checkBoxParamsDescriptions = DialogLayout.AddCheckBox(this.tableLayout, "Overwrite parameter descriptions", 3);
+            this.checkBoxAlarmsDescriptions = DialogLayout.AddCheckBox(this.tableLayout, "Overwrite alarm descriptions", 3);
+            this.checkBoxStringsDescriptions = DialogLayout.AddCheckBox(this.tableLayout, "Overwrite string descriptions", 3);
+            this.checkBoxIODescriptions = DialogLayout.AddCheckBox(this.tableLayout, "Overwrite I/O descriptions", 3);
+            this.checkBoxLabels = DialogLayout.AddCheckBox(this.tableLayout, "Overwrite labels", 3);
+            this.checkBoxLevel = DialogLayout.AddCheckBox(this.tableLayout, "Overwrite levels", 3);
+            this.checkBoxKappa = DialogLayout.AddCheckBox(this.tableLayout, "Overwrite parameter enabling", 3);
+            this.checkBoxVisibility = DialogLayout.AddCheckBox(this.tableLayout, "Overwrite visibility", 3);
+            this.checkBoxRW = DialogLayout.AddCheckBox(this.tableLayout, "Overwrite R/W mode", 3);
 
             this.buttonOK.Text = "OK";
             this.buttonOK.Click += new EventHandler(this.buttonOK_Click);

@@ -39,24 +39,13 @@ namespace MCXShape
         {
             this.tableLayout = new TableLayoutPanel();
             this.textBoxMyKFilesPath = new TextBox();
-            this.checkBoxDisableMultilanguage = new CheckBox();
             this.buttonOK = new Button();
             this.buttonCancel = new Button();
 
             DialogLayout.SetUpTable(this.tableLayout, 260F);
 
-            Label label = new Label();
-            label.Text = "MyK files path";
-            label.AutoSize = true;
-            label.Anchor = AnchorStyles.Left;
-            this.textBoxMyKFilesPath.Anchor = AnchorStyles.Left | AnchorStyles.Right;
-            this.tableLayout.Controls.Add(label);
-            this.tableLayout.Controls.Add(this.textBoxMyKFilesPath);
-
-            this.checkBoxDisableMultilanguage.Text = "Disable multilanguage";
-            this.checkBoxDisableMultilanguage.AutoSize = true;
-            this.tableLayout.Controls.Add(this.checkBoxDisableMultilanguage);
-            this.tableLayout.SetColumnSpan(this.checkBoxDisableMultilanguage, 2);
+            DialogLayout.AddRow(this.tableLayout, "MyK files path", this.textBoxMyKFilesPath);
+            this.checkBoxDisableMultilanguage = DialogLayout.AddCheckBox(this.tableLayout, "Disable multilanguage", 2);
 
             this.buttonOK.Text = "OK";
             this.buttonOK.DialogResult = DialogResult.OK;
