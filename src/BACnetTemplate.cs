@@ -402,7 +402,10 @@ namespace MCXShape
                                 if (EdeStateData[ix][iy] == ssTV[iy])
                                     boEqual = true;
                                 else
+                                {
                                     boEqual = false;
+                                    break;
+                                }
                             }
                         }
                     }
@@ -442,7 +445,10 @@ namespace MCXShape
                                 if (EdeStateData[ix][iy] == tvv[iy])
                                     boEqual = true;
                                 else
+                                {
                                     boEqual = false;
+                                    break;
+                                }
                             }
                         }
                     }
@@ -613,8 +619,8 @@ namespace MCXShape
                         {
                             if (checkAddNewValue(paramLocal.Unit) == 1)
                             {    // OK to add to table
-                                UnitTextsFromConfig[ixx] = new string[1];
-                                UnitTextsFromConfig[ixx][0] = paramLocal.Unit;
+                                UnitTextsFromConfig[ixxxx] = new string[1];
+                                UnitTextsFromConfig[ixxxx][0] = paramLocal.Unit;
                             }
                             ixxxx++; // Count Unit anyway
                         }
@@ -1035,8 +1041,9 @@ namespace MCXShape
             const int ModbusBlockLength = 30;            // Block length when reading registers from MCX
 
             // This forces en-US so that number formatting through ToString on this thread uses the
-            // invariant-style digits and separators the gateway file expects. It changes the
-            // culture of the calling thread for the rest of its life.
+            // invariant-style digits and separators the gateway file expects. The previous culture
+            // is restored when the method returns.
+            System.Globalization.CultureInfo oldCulture = System.Threading.Thread.CurrentThread.CurrentCulture;
             System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-US", false);
  
             try
@@ -1401,16 +1408,17 @@ namespace MCXShape
                         }
                         else
                         {
+                            int alarmOffset = 0;
                             for(int i = 1; i <= mcxdata.AlarmList.Count; i++)
                             {
                                 Alarm x = mcxdata.AlarmList[i - 1];
                                 if (UsefulFunctions.IsValidForDependence(mcxdata.DefineList, x.Dependence) && x.AlarmEnabled == "1" && !isHiddenVar(x.ModbusIndex))
                                 {
                                     // In the unpacked layout each alarm is read on its own, and
-                                    // its array offset is its position in AlarmList. Skipped
-                                    // alarms therefore leave unused slots, and the array still
-                                    // holds NrOfAlarm entries.
-                                    nos.WriteLine(("CMD_AA_" + devInd.ToString("00").PadRight(Pad) + "_" + x.Label).PadRight(Pad) + Sep + "DA_M_IO_W_AA_" + devInd.ToString("00").PadRight(Pad).PadRight(Pad)+ Sep + (i-1).ToString("00").PadRight(Pad) + Sep + "RDBC".PadRight(Pad) + Sep + sMbusDevice.PadRight(Pad) + Sep + "Holding_Register".PadRight(Pad) + Sep + x.ModbusIndex.ToString("00").PadRight(Pad) + Sep + "01".PadRight(Pad) + Sep + ModbusScanInterval.ToString("00").PadRight(Pad));
+                                    // its array offset is its position among the exported
+                                    // alarms, so every offset fits in the NrOfAlarm entries of
+                                    // the array.
+                                    nos.WriteLine(("CMD_AA_" + devInd.ToString("00").PadRight(Pad) + "_" + x.Label).PadRight(Pad) + Sep + "DA_M_IO_W_AA_" + devInd.ToString("00").PadRight(Pad).PadRight(Pad)+ Sep + (alarmOffset++).ToString("00").PadRight(Pad) + Sep + "RDBC".PadRight(Pad) + Sep + sMbusDevice.PadRight(Pad) + Sep + "Holding_Register".PadRight(Pad) + Sep + x.ModbusIndex.ToString("00").PadRight(Pad) + Sep + "01".PadRight(Pad) + Sep + ModbusScanInterval.ToString("00").PadRight(Pad));
                                 }
                             }
                         }
@@ -1493,7 +1501,7 @@ namespace MCXShape
                                             // DA_M_IO_W_SA.
                                             nos.WriteLine(("CMD_SVA_" + devInd.ToString("00").PadRight(Pad) + "_" + statusVarsCounter.ToString("00")).PadRight(Pad) + Sep + "DA_M_IO_W_SA_" + devInd.ToString("00").PadRight(Pad).PadRight(Pad) + Sep + VarsLimit.ToString("00").PadRight(Pad) + Sep + "RDBC".PadRight(Pad) + Sep + sMbusDevice.PadRight(Pad) + Sep + "Holding_Register".PadRight(Pad) + Sep + Config.StatusVars[i - scanInterval].ModbusIndex.ToString("00").PadRight(Pad) + Sep + scanInterval.ToString("00").PadRight(Pad) + Sep + ModbusScanInterval.ToString("00").PadRight(Pad));
                                         }
-                                        else if ((Config.StatusVars[i].ModbusIndex != Config.StatusVars[i - 1].ModbusIndex + 1 && Config.StatusVars[i].Enabled) || (get32bitType(i + 1) || scanInterval == ModbusBlockLength))
+                                        else if ((Config.StatusVars[i].ModbusIndex != Config.StatusVars[i - 1].ModbusIndex + 1 || !Config.StatusVars[i].Enabled) || (get32bitType(i + 1) || scanInterval == ModbusBlockLength))
                                         {
                                             // End of a continuous block
                                             statusVarsCounter++;
@@ -1545,7 +1553,7 @@ namespace MCXShape
                                             // 3 + 3 = 6 registers.
                                             nos.WriteLine(("CMD_SVB_" + devInd.ToString("00").PadRight(Pad) + "_" + statusVarsCounter.ToString("00")).PadRight(Pad) + Sep + "DA_M_IO_W_SB_" + devInd.ToString("00").PadRight(Pad).PadRight(Pad) + Sep + VarsLimit.ToString("00").PadRight(Pad) + Sep + "RDBC".PadRight(Pad) + Sep + sMbusDevice.PadRight(Pad) + Sep + "Holding_Register".PadRight(Pad) + Sep + Config.StatusVars[i - scanInterval].ModbusIndex.ToString("00").PadRight(Pad) + Sep + (scanInterval + extraLength).ToString("00").PadRight(Pad) + Sep + ModbusScanInterval.ToString("00").PadRight(Pad));
                                         }
-                                        else if ((Config.StatusVars[i].ModbusIndex != Config.StatusVars[i - 1].ModbusIndex + 1 && Config.StatusVars[i].Enabled) || (!get32bitType(i + 1) || scanInterval == ModbusBlockLength))
+                                        else if ((Config.StatusVars[i].ModbusIndex != Config.StatusVars[i - 1].ModbusIndex + 1 || !Config.StatusVars[i].Enabled) || (!get32bitType(i + 1) || scanInterval == ModbusBlockLength))
                                         {
                                             // End of a continuous block
                                             statusVarsCounter++;
@@ -1773,11 +1781,11 @@ namespace MCXShape
                                 Alarm x = mcxdata.AlarmList[i];
                                 if (UsefulFunctions.IsValidForDependence(mcxdata.DefineList, x.Dependence) && x.AlarmEnabled == "1" && !isHiddenVar(x.ModbusIndex))
                                 {
-                                    // The unpacked layout uses the alarm's list position as its
-                                    // offset, matching the client descriptors.
+                                    // The unpacked layout uses the alarm's position among the
+                                    // exported alarms as its offset, matching the client descriptors.
                                     string sAlarmName = ("Alarm" + x.Label).PadRight(Pad);
                                     string sAlarmID = ("SMD_AA_" + devInd.ToString("00").PadRight(Pad) + "_" + x.Label).PadRight(Pad);
-                                    nos.WriteLine(sAlarmID + Sep + "DA_B_IO_W_AA_" + devInd.ToString("00").PadRight(Pad).PadRight(Pad) + Sep + i.ToString("00").PadRight(Pad) + Sep + "Passive".PadRight(Pad) + Sep + sBACnetDevice.PadRight(Pad) + Sep + "AI".PadRight(Pad) + Sep + readableAnalogVariables.ToString("00").PadRight(Pad) + Sep + "No-Units".PadRight(Pad) + Sep + "1".PadRight(Pad));
+                                    nos.WriteLine(sAlarmID + Sep + "DA_B_IO_W_AA_" + devInd.ToString("00").PadRight(Pad).PadRight(Pad) + Sep + (++alarmCounter).ToString("00").PadRight(Pad) + Sep + "Passive".PadRight(Pad) + Sep + sBACnetDevice.PadRight(Pad) + Sep + "AI".PadRight(Pad) + Sep + readableAnalogVariables.ToString("00").PadRight(Pad) + Sep + "No-Units".PadRight(Pad) + Sep + "1".PadRight(Pad));
                                     swDescr.WriteLine(sAlarmID + ";" + x.Description);
                                     setEdeDataFile(swEDE, sAlarmID, BACnet_DeviceID, sAlarmName, EncodingOfBACnetObjectTypes[BACnetObjectType], readableAnalogVariables, x.Description, "", "", "", 1, "N", "", "", "", "", x.ModbusIndex);
                                     readableAnalogVariables++;
@@ -1866,7 +1874,7 @@ namespace MCXShape
                                     {
                                         string sDISourceDescr;
                                         sDISourceDescr = Utils1.GetIODescr(mcxdata.DigitalInputInstance.DIFunctionList, mcxdata.DigitalInputInstance.DIConfigList[i].VariableName);
-                                        string sDIInstance2 = ("DigitalInput" + (i - 8)).PadRight(Pad);
+                                        string sDIInstance2 = ("DigitalInput" + (i + 1)).PadRight(Pad);
                                         string sDISource_ID2 = ("SMD_DI_" + devInd.ToString("00").PadRight(Pad) + "_" + (1 + i).ToString("00").PadRight(Pad));
                                         nos.WriteLine(sDISource_ID2 + Sep + "DA_B_IO_W_DI_" + devInd.ToString("00").PadRight(Pad).PadRight(Pad) + Sep + (i - 8).ToString("00").PadRight(Pad) + Sep + "Passive".PadRight(Pad) + Sep + sBACnetDevice.PadRight(Pad) + Sep + "BI".PadRight(Pad) + Sep + Cntr.ToString("00").PadRight(Pad) + Sep + "No-Units".PadRight(Pad) + Sep + "1".PadRight(Pad));
                                         swDescr.WriteLine((("SMD_DI_" + devInd.ToString("00").PadRight(Pad) + "_" + (1 + i).ToString("00")).PadRight(Pad))+ ";" + sDISourceDescr);
@@ -1915,7 +1923,7 @@ namespace MCXShape
                                 String sAOSource_ID = ("SMD_AO_" + devInd.ToString("00").PadRight(Pad) + "_" + i.ToString("00")).PadRight(Pad);
 
                                 nos.WriteLine(sAOSource_ID + Sep + "DA_B_IO_W_AO_" + devInd.ToString("00").PadRight(Pad).PadRight(Pad) + Sep + (i - 1).ToString("00").PadRight(Pad) + Sep + "Passive".PadRight(Pad) + Sep + sBACnetDevice.PadRight(Pad) + Sep + "AI".PadRight(Pad) + Sep + readableAnalogVariables.ToString("00").PadRight(Pad) + Sep + "No-Units".PadRight(Pad) + Sep + "1".PadRight(Pad));
-                                swDescr.WriteLine((("SMD_A0_" + devInd.ToString("00").PadRight(Pad) + "_" + i.ToString("00")).PadRight(Pad))+ ";" + sAO_SourceDescription);
+                                swDescr.WriteLine((("SMD_AO_" + devInd.ToString("00").PadRight(Pad) + "_" + i.ToString("00")).PadRight(Pad))+ ";" + sAO_SourceDescription);
                                 setEdeDataFile(swEDE, sAOSource_ID /* key name */, BACnet_DeviceID, sAOInstance /* object name */,
                                     EncodingOfBACnetObjectTypes[BACnetObjectType], readableAnalogVariables, sAO_SourceDescription, "", "", "", 1, "N", "", "", "", AOConfigListItem.TypeCode,
                                     Config.BaseAOIndex + i);
@@ -2056,8 +2064,15 @@ namespace MCXShape
                                                   /* hi limit */ "",
                                                   /* low limit */ "",
                                                   Config.StatusVars[i - 1].TextValues,
-                                                  Config.StatusVars[i - 1].VarType,
+                                                  Config.StatusVars[i - 1].Unit,
                                                   Config.StatusVars[i - 1].ModbusIndex);
+                                }
+                                else if (Config.StatusVars[i - 1].Enabled)
+                                {
+                                    if (get32bitType(i))
+                                        VarsLimitB++;
+                                    else
+                                        VarsLimitA++;
                                 }
                             }
                         }
@@ -2076,6 +2091,10 @@ namespace MCXShape
             catch
             {
                 return FAIL;
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = oldCulture;
             }
 
             return OK;
