@@ -423,10 +423,10 @@ namespace MCXShape
                         else
                         {
                             // A disabled parameter becomes a constant holding its default scaled
-                            // to an integer. Example: default "2.5" with 1 decimal gives 25. The
-                            // conversion uses the current culture, unlike the en-GB parsing used
-                            // elsewhere.
-                            strMsg = "#define " + s1 + (Convert.ToDouble(paramElem.DefaultValue) * Math.Pow(10, paramElem.Decimals)).ToString("0");
+                            // to an integer. Example: default "2.5" with 1 decimal gives 25. Commas
+                            // are read as decimal points and parsing does not depend on the machine
+                            // culture, like the en-GB parsing used elsewhere.
+                            strMsg = "#define " + s1 + (Convert.ToDouble(paramElem.DefaultValue.Replace(",", "."), System.Globalization.CultureInfo.InvariantCulture) * Math.Pow(10, paramElem.Decimals)).ToString("0");
                         }
                         objStreamWriter.WriteLine(strMsg);
                         // maxLabelLen counts every dependency-valid parameter, including disabled
@@ -1696,7 +1696,7 @@ namespace MCXShape
                             }
                             else
                             {
-                                sApp = paramElem.LanguageTextValueList[IndexLanguage].Description;
+                                sApp = this.MultilanguagesConversionType > 0 ? paramElem.TextValues : paramElem.LanguageTextValueList[IndexLanguage].Description;
                             }
 
                             // Parameters with the same text-value string share one range in
@@ -1726,7 +1726,7 @@ namespace MCXShape
                                 }
                                 else
                                 {
-                                    newPTV.TextValue = paramElem.LanguageTextValueList[IndexLanguage].Description;
+                                    newPTV.TextValue = this.MultilanguagesConversionType > 0 ? paramElem.TextValues : paramElem.LanguageTextValueList[IndexLanguage].Description;
                                 }
 
                                 newPTV.StartIndex = index;
