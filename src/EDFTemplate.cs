@@ -404,7 +404,8 @@ namespace MCXShape
             bool cond = true;
 
             // The en-US culture keeps the '.' decimal separator in formatted numbers. It is set on
-            // the calling thread and stays in effect after this method returns.
+            // the calling thread and the previous culture is restored when this method returns.
+            CultureInfo oldCulture = System.Threading.Thread.CurrentThread.CurrentCulture;
             System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US", false);
             string sPath = sID + ".edf";
             if (dirPath != String.Empty) { sPath = dirPath + @"\" + sPath; }
@@ -599,6 +600,7 @@ namespace MCXShape
                     // The first alarm register is forced to an odd address by starting one
                     // register early, so registers are read in pairs. For example, alarms at 4..6
                     // give minVal 3.
+                    if (minVal > maxVal) { minVal = 1; maxVal = 0; }
                     if ((minVal & 1) == 0) minVal--;// padding with empty register
                     // With packed export the range must also end on an even register, so the count
                     // of registers is even. For example, 3..5 becomes 3..6.
@@ -871,6 +873,7 @@ namespace MCXShape
                     #region Digital input
                     int DIStatVarPosition = -1;
                     int lastUsedDIPack = 0;
+                    List<int> diPackRows = new List<int>();
                     for (i = 1; i <= mcxdata.DigitalInputInstance.DIConfigList.Count; i++)
                     {
                         DigitalIOConfig x = mcxdata.DigitalInputInstance.DIConfigList[i - 1];
@@ -907,6 +910,7 @@ namespace MCXShape
                             if (sPartial.Length < 16) sPar += (sPartial).PadRight(16) + ",,,,,,,";
                             else sPar += (sPartial.Substring(0, 16)).PadRight(16) + ",,,,,,,";
                             sw.WriteLine(sPar);
+                            if (lastUsedDIPack != (i - 1) / 16 + 1) diPackRows.Add(mySum);
                             mySum++; lastUsedDIPack = (i - 1) / 16 + 1;
                         }
                     }
@@ -914,6 +918,7 @@ namespace MCXShape
                     #region Digital output
                     int DOStatVarPosition = -1;
                     int lastUsedDOPack = 0;
+                    List<int> doPackRows = new List<int>();
                     for (i = 1; i <= mcxdata.DigitalOutputInstance.DOConfigList.Count; i++)
                     {
                         DigitalIOConfig x = mcxdata.DigitalOutputInstance.DOConfigList[i - 1];
@@ -944,6 +949,7 @@ namespace MCXShape
                             if (sPartial.Length < 16) sPar += (sPartial).PadRight(16) + ",,,,,,,";
                             else sPar += (sPartial.Substring(0, 16)).PadRight(16) + ",,,,,,,";
                             sw.WriteLine(sPar);
+                            if (lastUsedDOPack != (i - 1) / 16 + 1) doPackRows.Add(mySum);
                             mySum++; lastUsedDOPack = (i - 1) / 16 + 1;
                         }
                     }
@@ -1121,20 +1127,20 @@ namespace MCXShape
                     if (summaryIndexes != "") sw.WriteLine("<0003_SUMMARY_SET_LIST> " + summaryIndexes.TrimEnd());
 
                     // Positions start at 1, so a value above 0 means at least one DI row was
-                    // written. One polling entry per 16-channel register, counted consecutively
-                    // from the first DI row.
+                    // written. One polling entry per 16-channel register, using the first row
+                    // written for that register.
                     if(DIStatVarPosition>0)
-                    for (i = 0; i < lastUsedDIPack; i++)
+                    for (i = 0; i < diPackRows.Count; i++)
                     {
-                        pollingIndexes = pollingIndexes + (DIStatVarPosition + i).ToString() + " ";
+                        pollingIndexes = pollingIndexes + (diPackRows[i]).ToString() + " ";
                         pollingPeriods += 1.ToString() + " ";
                         pollingCount++;
                     }
 
                     if(DOStatVarPosition>0)
-                    for (i = 0; i < lastUsedDOPack; i++)
+                    for (i = 0; i < doPackRows.Count; i++)
                     {
-                        pollingIndexes = pollingIndexes + (DOStatVarPosition + i).ToString() + " ";
+                        pollingIndexes = pollingIndexes + (doPackRows[i]).ToString() + " ";
                         pollingPeriods += 1.ToString() + " ";
                         pollingCount++;
                     }
@@ -1154,6 +1160,10 @@ namespace MCXShape
             catch (Exception)
             {
                 return FAIL;
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = oldCulture;
             }
             if (BuggyAlarmDesc == true) return FAIL;
             return OK;
