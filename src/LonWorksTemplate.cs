@@ -261,7 +261,7 @@ namespace MCXShape
         /// Estimates how many function blocks the self-documentation entries need. Parameters and
         /// status variables take two entries each (nvo and nvi). Alarms and I/O take one each.
         /// Example: 10 two-way variables, 20 one-way ones, 2 devices and a block size of 62 give
-        /// (10*2*2 + 20*2)/62 + 1 = 2.
+        /// ((10*2 + 20)/62 + 1) * 2 = 2.
         /// </summary>
         private int getNumOfFB(MCXShapeData mcxdata, int NumberOfDevices)
         {
@@ -347,7 +347,7 @@ namespace MCXShape
             }
             // Integer division plus 1 always leaves room for one more block, even when the total
             // divides exactly.
-            numFB = (numOfNviNvoForDevice * 2 * NumberOfDevices + numOfNciNcoForDevice * NumberOfDevices) / lLonFB.GetDefaultFB_Entry() + 1;
+            numFB = ((numOfNviNvoForDevice * 2 + numOfNciNcoForDevice) / lLonFB.GetDefaultFB_Entry() + 1) * NumberOfDevices;
             return numFB;
         }
 
@@ -421,7 +421,8 @@ namespace MCXShape
             Parameter parObj;
 
             // Forces invariant-style number formatting (dot decimals) for float.Parse and ToString
-            // in this thread. This changes the culture of the calling thread for good.
+            // in this thread. The previous culture is restored when the method returns.
+            System.Globalization.CultureInfo oldCulture = System.Threading.Thread.CurrentThread.CurrentCulture;
             System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-US", false);
 
             for (n = 0; n < mcxdata.ParamList.Count; n++)
@@ -849,13 +850,13 @@ namespace MCXShape
                                                 numOf32bitStatusVars.ToString("00").PadRight(Pad) + sep +
                                                 "1");
                         }
-                        // These indexes count only exported, dependence-valid status variables.
-                        // The per-variable SA/SB offsets below use them.
+                        // These indexes count only enabled, exported, dependence-valid status
+                        // variables, as the read blocks do. The per-variable SA/SB offsets below use them.
                         int o16bitIdx = -1, o32bitIdx = -1;
                         for (n = 0; n < Config.StatusVars.Count; n++)
                         {
                             TParameter_ex thisObj = (TParameter_ex)Config.StatusVars[n];
-                            if (isExportedParam(thisObj) && UsefulFunctions.IsValidForDependence(mcxdata.DefineList, thisObj.Dependence))
+                            if (thisObj.Enabled && isExportedParam(thisObj) && UsefulFunctions.IsValidForDependence(mcxdata.DefineList, thisObj.Dependence))
                             {
                                 if (Is32bitStatusVarType(thisObj) == false)
                                 {
@@ -909,15 +910,15 @@ namespace MCXShape
                         printHeader(fields, fileEntry, Pad, sep);
                         int bi = 0;
                         int readIdx = 1;
-                        // Reads registers 1..numParAvailable-1 in chunks of at most numParmToRead.
+                        // Reads registers 1..numParAvailable in chunks of at most numParmToRead.
                         // The array offset is v1-1. The address is firstAL-1+v1, so the first
                         // block starts at firstAL. Example: 70 parameters give three blocks at
-                        // offsets 0, 32 and 64, with lengths 32, 32 and 5.
-                        while (readIdx < numParAvailable)
+                        // offsets 0, 32 and 64, with lengths 32, 32 and 6.
+                        while (readIdx <= numParAvailable)
                         {
                             bi++;
                             v1 = readIdx; // data array offset 0 <-> numParAvailable
-                            v2 = (numParAvailable - readIdx) < numParmToRead ? (numParAvailable - readIdx) : numParmToRead;
+                            v2 = (numParAvailable - readIdx + 1) < numParmToRead ? (numParAvailable - readIdx + 1) : numParmToRead;
 
                             fileEntry.WriteLine(fvParamName +
                                 ("Prm_M_IN_BLK" + bi.ToString("00")).PadRight(Pad) + sep +
@@ -971,19 +972,22 @@ namespace MCXShape
                         }
                         else
                         {
+                            int alIdx = -1;
                             for (n = 1; n <= mcxdata.AlarmList.Count; n++)
                             {
 
                                 Alarm thisObj = (Alarm)mcxdata.AlarmList[n - 1];
+                                if (UsefulFunctions.IsValidForDependence(mcxdata.DefineList, thisObj.Dependence)) alIdx++;
                                 if (UsefulFunctions.IsValidForDependence(mcxdata.DefineList, thisObj.Dependence) &&
                                     thisObj.AlarmEnabled == "1" && !isHiddenVar(thisObj.ModbusIndex))
                                 {
-                                    // The array offset is the alarm's position in the full list
-                                    // (n-1), matching the unpacked nvoalrm offsets written later.
+                                    // The array offset is the alarm's position among the
+                                    // dependence-valid alarms, matching the unpacked nvoalrm
+                                    // offsets written later.
                                     fileEntry.WriteLine(fvAlarmName + ("CMD_AA_" + block.ToString("00").PadRight(Pad) + "_" + thisObj.Label).PadRight(Pad) +
                                                                                     sep +
                                                                                     fvAlarmName + nviAlarmName + block.ToString("00").PadRight(Pad).PadRight(Pad) + sep +
-                                                                                    (n - 1).ToString("00").PadRight(Pad) +
+                                                                                    alIdx.ToString("00").PadRight(Pad) +
                                                                                     sep +
                                                                                     "RDBC".PadRight(Pad) + sep +
                                                                                     mBlock.PadRight(Pad) + sep +
@@ -1139,7 +1143,7 @@ namespace MCXShape
                                             sep +
                                             (iRegLength + arrangedBlockSize).ToString("00").PadRight(Pad));
                                         }
-                                        else if ((Config.StatusVars[n].ModbusIndex != (thisObj.ModbusIndex + 1) && Config.StatusVars[n].Enabled) ||
+                                        else if ((Config.StatusVars[n].ModbusIndex != (thisObj.ModbusIndex + 1) || !Config.StatusVars[n].Enabled) ||
                                                 (Is32bitStatusVarType(Config.StatusVars[n]) == true) || (iRegLength == maxStatusBlockLength))
                                         {
                                             /* Adjacency or disabled variable or 32bit variable or length of blocksize parameters */
@@ -1217,7 +1221,7 @@ namespace MCXShape
                                             sep +
                                             (iRegLength + arrangedBlockSize).ToString("00").PadRight(Pad));
                                         }
-                                        else if ((Config.StatusVars[n].ModbusIndex != (thisObj.ModbusIndex + 1) && Config.StatusVars[n].Enabled) ||
+                                        else if ((Config.StatusVars[n].ModbusIndex != (thisObj.ModbusIndex + 1) || !Config.StatusVars[n].Enabled) ||
                                                 (Is32bitStatusVarType(Config.StatusVars[n]) == false) || (iRegLength == maxStatusBlockLength))
                                         {
                                             /* Next not adjacent, or next is disabled, or not continuous 32bit registers, or max block size reached */
@@ -1400,6 +1404,7 @@ namespace MCXShape
                                 Alarm thisObj = mcxdata.AlarmList[n];
                                 if (UsefulFunctions.IsValidForDependence(mcxdata.DefineList, thisObj.Dependence))
                                 {
+                                    v1 = v1 + 1;
                                     if (thisObj.AlarmEnabled == "1")
                                     {
                                         stemp = thisObj.Description;
@@ -1414,7 +1419,7 @@ namespace MCXShape
                                         ("nvoalrm_" + (n + 1).ToString("00").PadRight(Pad)) + "_" +
                                         block.ToString("00").PadRight(Pad) + sep +
                                         "DA_L_IO_W_AA_" + block.ToString("00").PadRight(Pad) + sep +
-                                        n.ToString("00").PadRight(Pad) + sep +
+                                        v1.ToString("00").PadRight(Pad) + sep +
                                         "NVUOIMX".PadRight(Pad) + sep +
                                         "WRBX".PadRight(Pad) + sep +
                                         sBlock.PadRight(Pad) + sep +
@@ -1564,9 +1569,9 @@ namespace MCXShape
                         for (n = 1; n <= numAOAvailable; n++)
                         {
                             AnalogOutputConfig x = (AnalogOutputConfig)mcxdata.AnalogOutputInstance.AOConfigList[n - 1];
-                            // The AO filter here tests "AO_Not_Used", while the read descriptors
-                            // test TypeCode "NO". The two lists may differ.
-                            if (x.VariableName != "" && x.VariableName != "AO_Not_Used")
+                            // The AO filter here tests "AO_Not_Used" and TypeCode "NO", while the
+                            // read descriptors test only TypeCode "NO".
+                            if (x.VariableName != "" && x.VariableName != "AO_Not_Used" && x.TypeCode != "NO")
                             {
                                 // Analog outputs use a fixed scale: 0..100 maps to 0..1000.
                                 valA = 0;
@@ -1867,6 +1872,19 @@ namespace MCXShape
                                 }
                                 statusCounter_all = statusCounter_all + 1;
                             }
+                            else if (UsefulFunctions.IsValidForDependence(mcxdata.DefineList, thisObj.Dependence)
+                                && Config.StatusVars[n - 1].Enabled && isExportedParam(thisObj))
+                            {
+                                // Not published, but it still takes a slot in the read arrays.
+                                if (Is32bitStatusVarType(thisObj))
+                                {
+                                    statusCounter4 = statusCounter4 + 1;
+                                }
+                                else
+                                {
+                                    statusCounter2 = statusCounter2 + 1;
+                                }
+                            }
                         }
                         // Starts a new function block for the next device, so the self-doc entries
                         // of different devices never share a block.
@@ -1879,6 +1897,10 @@ namespace MCXShape
             {
                 // Every exception is turned into FAIL, and the details are lost.
                 return this.FAIL;
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = oldCulture;
             }
             return this.OK;
         }
