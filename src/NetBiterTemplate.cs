@@ -460,6 +460,7 @@ namespace MCXShape
 
                     #region // Alarms
                     int firstAlarmGroupId = currGroupId;
+                    Dictionary<int, int> alarmGroupOf = new Dictionary<int, int>();
                     countPoint = 0;
 
                     ++currGroupId;
@@ -497,6 +498,7 @@ namespace MCXShape
 
                                         CurrCache = new TCacheEntry();
                                     }
+                                    alarmGroupOf[i] = currGroupId;
                                     NetBiterSW.Write("<Point id=\"" + i + "\" name=\"" + Translate2NetBiter(CurrAlarm.Description) + "\"");
                                     NetBiterSW.WriteLine(" cache=\"" + (CacheList.Count + 1) + "\">");
                                     NetBiterSW.ChangeIndentLevel(+1);
@@ -543,6 +545,7 @@ namespace MCXShape
                                 // to 64 at alarmindex+2, and so on. The index counts visible
                                 // alarms, not list positions.
                                 int realModbusIndex = alarmindex + ((countPoint - 1) / 32) * 2;
+                                alarmGroupOf[i] = currGroupId;
 
                                 NetBiterSW.Write("<Point id=\"" + countPoint + "\" name=\"" + Translate2NetBiter(CurrAlarm.Description) + "\"");
                                 NetBiterSW.WriteLine(" cache=\"" + (CacheList.Count + 1) + "\">");
@@ -599,6 +602,7 @@ namespace MCXShape
                                     // counting from the first block, so the word offset continues
                                     // past the words already used.
                                     int realModbusIndex = Config.BaseAlarmIndex + 1 + ((countPoint - 1) / 32) * 2;
+                                    alarmGroupOf[i] = currGroupId;
 
                                     NetBiterSW.Write("<Point id=\"" + countPoint + "\" name=\"" + Translate2NetBiter(CurrAlarm.Description) + "\"");
                                     NetBiterSW.WriteLine(" cache=\"" + (CacheList.Count + 1) + "\">");
@@ -672,6 +676,7 @@ namespace MCXShape
                                 NetBiterSW.ChangeIndentLevel(+1);
                                 NetBiterSW.WriteLine("<Type>ShowEnum</Type>");
                                 
+                                alarmGroupOf[i] = currGroupId;
                                 if(Config.ExportAlarmsAsCoil)
                                     NetBiterSW.WriteLine("<Address index=\"" + CurrAlarm.ModbusIndex + "\" type=\"Coil\" format=\"Bool\"/>");
                                 else
@@ -903,15 +908,15 @@ namespace MCXShape
                             ++countPoint;
 
 
-                            // Moves to the next event group at list position 89, matching the
-                            // packed-array split of the first 88 alarms. Alarms before that point
-                            // only count if they are visible.
-                            if (i == 89)
+                            // Moves to the next event group whenever the alarm's point was written
+                            // to a later alarm group, matching the group splits of the export.
+                            int alarmGroupId;
+                            if (alarmGroupOf.TryGetValue(i, out alarmGroupId) && alarmGroupId != CloudGroupEventId)
                             {
                                 NetBiterSW.ChangeIndentLevel(-1);
                                 NetBiterSW.WriteLine("</EventGroup>");
 
-                                ++CloudGroupEventId;
+                                CloudGroupEventId = alarmGroupId;
                                 NetBiterSW.WriteLine("<EventGroup id=\"" + CloudGroupEventId + "\" uid=\"" + TmpUID + "\" name=\"Alarm Events - G" + (CloudGroupEventId - firstAlarmGroupId) + "\">");
                                 NetBiterSW.ChangeIndentLevel(+1);
                             }
@@ -941,7 +946,7 @@ namespace MCXShape
                                 NetBiterSW.ChangeIndentLevel(+1);
 
 
-                                NetBiterSW.WriteLine("<DSPoint group=\"" + (CloudGroupEventId) + "\" point=\"" + countPoint + "\" />");
+                                NetBiterSW.WriteLine("<DSPoint group=\"" + (CloudGroupEventId) + "\" point=\"" + (Config.ExportAlarmsAsCoil ? i : countPoint) + "\" />");
 
                                 NetBiterSW.WriteLine("<Operator>Over</Operator>");
 
