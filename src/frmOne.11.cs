@@ -901,7 +901,7 @@ namespace MCXShape
             {
                 case 3:
                     {
-                        int currentRowIndex = dataGridViewDIFunctions.CurrentCell.RowIndex;
+                        int currentRowIndex = dataGridViewDIFunctions.CurrentCell == null ? 0 : dataGridViewDIFunctions.CurrentCell.RowIndex;
                         // A row is inserted only when the current row is not the first one.
                         if (currentRowIndex > 0)
                         {
@@ -912,7 +912,7 @@ namespace MCXShape
 
                 case 4:
                     {
-                        int currentRowIndex = dataGridViewAIFunctions.CurrentCell.RowIndex;
+                        int currentRowIndex = dataGridViewAIFunctions.CurrentCell == null ? 0 : dataGridViewAIFunctions.CurrentCell.RowIndex;
                         if (currentRowIndex > 0)
                         {
                             InsertNewRow(dataGridViewAIFunctions, currentRowIndex);
@@ -922,7 +922,7 @@ namespace MCXShape
 
                 case 5:
                     {
-                        int currentRowIndex = dataGridViewDOFunctions.CurrentCell.RowIndex;
+                        int currentRowIndex = dataGridViewDOFunctions.CurrentCell == null ? 0 : dataGridViewDOFunctions.CurrentCell.RowIndex;
                         if (currentRowIndex > 0)
                         {
                             InsertNewRow(dataGridViewDOFunctions, currentRowIndex);
@@ -932,7 +932,7 @@ namespace MCXShape
 
                 case 6:
                     {
-                        int currentRowIndex = dataGridViewAOFunctions.CurrentCell.RowIndex;
+                        int currentRowIndex = dataGridViewAOFunctions.CurrentCell == null ? 0 : dataGridViewAOFunctions.CurrentCell.RowIndex;
                         if (currentRowIndex > 0)
                         {
                             InsertNewRow(dataGridViewAOFunctions, currentRowIndex);
