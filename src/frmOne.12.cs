@@ -54,7 +54,7 @@ namespace MCXShape
 					p_RowToPaste = dataGridViewDIFunctions.CurrentCell.RowIndex;
 					// p_RowToCopy is shared with the alarm and app string grids and is not
 					// cleared, so pasting after copying on another grid reuses that index here; an
-					// index outside this grid's rows throws.
+					// index outside this grid's rows copies nothing.
 					CopyRows(dataGridViewDIFunctions, p_RowToCopy, p_RowToPaste);
 					break;
 				case 4:
@@ -113,10 +113,13 @@ namespace MCXShape
 		{
 			IOFunction funTmp;
 			bool errorField = false;
+			IOFunction[] savedFunctions;
 			switch (tabControlMcx.SelectedIndex){
 				case 3:
-					// The list is cleared before validation, so if a row fails it keeps only the
-					// rows accepted before that row and the grid is not redrawn from it.
+					// The list is cleared before validation; if a row fails, the previous
+					// contents are put back and the grid is not redrawn from it.
+					savedFunctions = new IOFunction[mcxData.DigitalInputInstance.DIFunctionList.Count];
+					mcxData.DigitalInputInstance.DIFunctionList.CopyTo(savedFunctions, 0);
 					mcxData.DigitalInputInstance.DIFunctionList.Clear();
 					for (int i=0; i<dataGridViewDIFunctions.RowCount; i++) {
 						errorField = false;
@@ -159,11 +162,17 @@ namespace MCXShape
 					// always match what was stored.
 					if (!errorField)
 						DrawDIFunctionsGrid();
-					else
+					else {
+						mcxData.DigitalInputInstance.DIFunctionList.Clear();
+						foreach (IOFunction savedFun in savedFunctions)
+							mcxData.DigitalInputInstance.DIFunctionList.Add(savedFun);
 						MessageBox.Show("Errors in datagrid!", "Attention");
+					}
 					break;
 				case 4:
 					// Same rebuild as the digital input case, for the analog input list.
+					savedFunctions = new IOFunction[mcxData.AnalogInputInstance.AIFunctionList.Count];
+					mcxData.AnalogInputInstance.AIFunctionList.CopyTo(savedFunctions, 0);
 					mcxData.AnalogInputInstance.AIFunctionList.Clear();
 					for (int i=0; i<dataGridViewAIFunctions.RowCount; i++) {
 						errorField = false;
@@ -198,11 +207,17 @@ namespace MCXShape
 					}
 					if (!errorField)
 						DrawAIFunctionsGrid();
-					else
+					else {
+						mcxData.AnalogInputInstance.AIFunctionList.Clear();
+						foreach (IOFunction savedFun in savedFunctions)
+							mcxData.AnalogInputInstance.AIFunctionList.Add(savedFun);
 						MessageBox.Show("Errors in datagrid!", "Attention");
+					}
 					break;
 				case 5:
 					// Same rebuild as the digital input case, for the digital output list.
+					savedFunctions = new IOFunction[mcxData.DigitalOutputInstance.DOFunctionList.Count];
+					mcxData.DigitalOutputInstance.DOFunctionList.CopyTo(savedFunctions, 0);
 					mcxData.DigitalOutputInstance.DOFunctionList.Clear();
 					for (int i=0; i<dataGridViewDOFunctions.RowCount; i++) {
 						errorField = false;
@@ -237,11 +252,17 @@ namespace MCXShape
 					}
 					if (!errorField)
 						DrawDOFunctionsGrid();
-					else
+					else {
+						mcxData.DigitalOutputInstance.DOFunctionList.Clear();
+						foreach (IOFunction savedFun in savedFunctions)
+							mcxData.DigitalOutputInstance.DOFunctionList.Add(savedFun);
 						MessageBox.Show("Errors in datagrid!", "Attention");
+					}
 					break;
 				case 6:
 					// Same rebuild as the digital input case, for the analog output list.
+					savedFunctions = new IOFunction[mcxData.AnalogOutputInstance.AOFunctionList.Count];
+					mcxData.AnalogOutputInstance.AOFunctionList.CopyTo(savedFunctions, 0);
 					mcxData.AnalogOutputInstance.AOFunctionList.Clear();
 					for (int i=0; i<dataGridViewAOFunctions.RowCount; i++) {
 						errorField = false;
@@ -276,8 +297,12 @@ namespace MCXShape
 					}
 					if (!errorField)
 						DrawAOFunctionsGrid();
-					else
+					else {
+						mcxData.AnalogOutputInstance.AOFunctionList.Clear();
+						foreach (IOFunction savedFun in savedFunctions)
+							mcxData.AnalogOutputInstance.AOFunctionList.Add(savedFun);
 						MessageBox.Show("Errors in datagrid!", "Attention");
+					}
 					break;
 				default:
 					return;
@@ -285,7 +310,10 @@ namespace MCXShape
 		}
 		#region Copy functions		
 		void CopyRows(DataGridView DGV,int sourceRowID, int destinationRowID){
-			// Copies every cell by value, including the first column; both rows must exist in DGV.
+			// Copies every cell by value, including the first column; a source row outside DGV
+			// is ignored and the destination row must exist in DGV.
+			if (sourceRowID < 0 || sourceRowID >= DGV.RowCount)
+				return;
 			for (int i = 0; i < DGV.Rows[sourceRowID].Cells.Count; i++)
                 DGV.Rows[destinationRowID].Cells[i].Value = DGV.Rows[sourceRowID].Cells[i].Value;
         }
