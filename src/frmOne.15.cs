@@ -256,8 +256,10 @@ namespace MCXShape
 			System.Globalization.CultureInfo oldCI = System.Threading.Thread.CurrentThread.CurrentCulture;
 			System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-US",false);
 
-			// The workbook is opened read-only, and this import has no exception handling. A bad
-			// cell or an unknown ID leaves Excel running and the culture changed.
+			try
+			{
+			// The workbook is opened read-only. Rows with a non-numeric or unknown ID are skipped,
+			// and any other error closes Excel and puts the culture back.
 			theWorkbookLanguage = objExcelLanguage.Workbooks.Open(strWorkbookPath, 
 				0, true, 5, "", "", true, XlPlatform.xlWindows, "\t", false, false, 0, true , 0, 0);
 
@@ -281,11 +283,12 @@ namespace MCXShape
 					break;
 				}
 
-				int iID = Convert.ToInt32(strVal);
+				int iID;
+				if(!int.TryParse(strVal, out iID)) continue;
 
-				// The result is used as an index without a check, so an ID missing from the
-				// project throws here.
+				// An ID missing from the project is skipped.
 				int iIndex = FindMenuIndex(iID);
+				if(iIndex < 0) continue;
 				// The languages are rebuilt from the sheet in LanguageList order. The IDs come
 				// from GetLanguageCode by position, so the sheet's column order must match the
 				// current language list.
@@ -326,9 +329,11 @@ namespace MCXShape
 					break;
 				}
 
-				int iID = Convert.ToInt32(strVal);
+				int iID;
+				if(!int.TryParse(strVal, out iID)) continue;
 
 				int iIndex = FindParameterIndex(iID);
+				if(iIndex < 0) continue;
 				mcxData.ParamList[iIndex].LanguageDescriptionList.Clear();
 
 				currRange = (Microsoft.Office.Interop.Excel.Range)worksheetLanguage.Cells[iRow, 2];
@@ -364,9 +369,11 @@ namespace MCXShape
 					break;
 				}
 
-				int iID = Convert.ToInt32(strVal);
+				int iID;
+				if(!int.TryParse(strVal, out iID)) continue;
 
 				int iIndex = FindParameterIndex(iID);
+				if(iIndex < 0) continue;
 				mcxData.ParamList[iIndex].LanguageTextValueList.Clear();
 
 				currRange = (Microsoft.Office.Interop.Excel.Range)worksheetLanguage.Cells[iRow, 2];
@@ -405,6 +412,7 @@ namespace MCXShape
 				string strID = strVal.Trim();
 
 				int iIndex = FindAlarmIndex(strID);
+				if(iIndex < 0) continue;
 				mcxData.AlarmList[iIndex].LanguageDescriptionList.Clear();
 
 				currRange = (Microsoft.Office.Interop.Excel.Range)worksheetLanguage.Cells[iRow, 2];
@@ -440,11 +448,12 @@ namespace MCXShape
 					break;
 				}
 
-				int iID = Convert.ToInt32(strVal);
+				int iID;
+				if(!int.TryParse(strVal, out iID)) continue;
 
 				int iIndex = FindGeneralStringIndex(iID);
 
-				// Strings with no matching entry are skipped, unlike the other sheets.
+				// Strings with no matching entry are skipped.
 				if(iIndex>=0)
 				{
 					mcxData.GeneralStringsInstance.AppStringList[iIndex].LanguageDescriptionList.Clear();
@@ -468,6 +477,17 @@ namespace MCXShape
 				}
 			}
 			//*****************************************************************************************
+
+			}
+			catch(Exception eee)
+			{
+				objExcelLanguage.Workbooks.Close();
+				objExcelLanguage.Quit();
+				System.Threading.Thread.CurrentThread.CurrentCulture = oldCI;
+				this.Cursor = Cursors.Default;
+				System.Windows.Forms.MessageBox.Show(eee.Message);
+				return;
+			}
 
 			theWorkbookLanguage.Close(false, "", false);
 			objExcelLanguage.Quit();

@@ -2,6 +2,7 @@
 // members the main window calls, with the same shapes, and does the work on .xls files
 // through NPOI (HSSF) instead of a running Excel. Rows and columns are 1-based as in Excel.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Runtime.CompilerServices;
@@ -38,6 +39,8 @@ namespace Microsoft.Office.Interop.Excel
 
     public class Workbooks
     {
+        private readonly List<Workbook> opened = new List<Workbook>();
+
         // Only the file name matters here; the other arguments are Excel options with no
         // counterpart in NPOI (callers never save a workbook they opened read-only). The whole
         // file is read into memory and released, so Save can write it back.
@@ -51,7 +54,19 @@ namespace Microsoft.Office.Interop.Excel
             {
                 book = new HSSFWorkbook(stream);
             }
-            return new Workbook(book, Filename);
+            Workbook workbook = new Workbook(book, Filename);
+            opened.Add(workbook);
+            return workbook;
+        }
+
+        // Closes every workbook opened here, without saving.
+        public void Close()
+        {
+            foreach (Workbook workbook in opened)
+            {
+                workbook.Close(false, "", false);
+            }
+            opened.Clear();
         }
     }
 
