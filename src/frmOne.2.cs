@@ -818,6 +818,10 @@ namespace MCXShape
                 {
                     MessageBox.Show("File not found", "Attention!", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 }
+                catch (InvalidOperationException)
+                {
+                    MessageBox.Show("File not found or not compatible", "Attention!", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                }
                 finally
                 {
 
