@@ -579,6 +579,9 @@ namespace MCXShape
             DrawMcxData();
             // The I/O configuration display is refreshed from the merged slots.
             SetNumberIOConfig();
+
+            //Write the merged mcx file
+            SaveXmlFile();
             #endregion DefineList
 
             #region File Creation
