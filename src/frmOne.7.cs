@@ -637,10 +637,10 @@ namespace MCXShape
 			{
 				worksheet = (Worksheet) theSheets.get_Item("App_Strings");
 
-				// The range searched is the single cell at row 1, column 12. The column found is
-				// therefore 1 relative to that cell, and is then used as an absolute sheet column
-				// for VariableName.
-				Range range_name_cell = (Range) worksheet.Cells[1, 12];
+				// The range searched is row 1 from column 1 to column 12. Since it starts at
+				// column 1, the column found is also the absolute sheet column used for
+				// VariableName.
+				Range range_name_cell = worksheet.get_Range(worksheet.Cells[1, 1], worksheet.Cells[1, 12]);
 				int ColumnPosition = FindColByDescr(range_name_cell,"Variable name");
 
 				row = 2;

@@ -145,6 +145,12 @@ namespace Microsoft.Office.Interop.Excel
             cells = new Range(sheet, 1, 1, SpreadsheetVersion.EXCEL97.MaxRows, SpreadsheetVersion.EXCEL97.MaxColumns);
         }
 
+        // The block of cells from Cell1 to Cell2, two single-cell ranges of this sheet.
+        public Range get_Range(object Cell1, object Cell2)
+        {
+            return Range.Between((Range)Cell1, (Range)Cell2);
+        }
+
         // All the cells of the sheet, as in Excel.
         public Range Cells
         {
@@ -183,6 +189,12 @@ namespace Microsoft.Office.Interop.Excel
         {
             get { return new Range(sheet, firstRow + RowIndex - 1, firstColumn + ColumnIndex - 1, 1, 1); }
             set { new Range(sheet, firstRow + RowIndex - 1, firstColumn + ColumnIndex - 1, 1, 1).SetValue(value); }
+        }
+
+        internal static Range Between(Range first, Range last)
+        {
+            return new Range(first.sheet, first.firstRow, first.firstColumn,
+                last.firstRow - first.firstRow + 1, last.firstColumn - first.firstColumn + 1);
         }
 
         public Range Cells
