@@ -227,7 +227,7 @@ namespace MCXShape
                     }
                     else
                     {
-                        if (UsefulFunctions.IsValidForDependence(mcxData.DefineList, mcxData.ParamList[found].Dependence))
+                        if (UsefulFunctions.IsValidForDependence(mcxData.DefineList, (String)dataGridViewParam[16, i].Value ?? String.Empty))
                         {
                             help_count++;
                             mcxData.ParamList[found].ModbusIndex = mcxData.BaseParamIndex + help_count;
