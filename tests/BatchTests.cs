@@ -75,6 +75,8 @@ namespace MCXShape.Tests
             Assert.Contains("int modbus_float[] = {9728,9730", Read("CAN_RS485/AGF_ADDRESS.c"));
             Assert.Contains("St1", Read("BACnet/config.csv"));
             Assert.Contains("nvoParam_St1", Read("LonWorks/config.csv"));
+            // Both parameter registers are read, the last one included.
+            Assert.Contains("Prm_M_IN_BLK01, DA_M_IO_W_PA_01, 00, RDBC, MOD_DEV_01, Holding_Register, 8193, 02,", Read("LonWorks/config.csv"));
             Assert.Contains("Room setpoint;MODBUS;A;8193", Read("eWon/TestApp_eWon.csv"));
             Assert.Contains("<AppName>TestApp</AppName>", Read("MCXWeb/apps/TestApp.tem"));
         }

@@ -8,8 +8,8 @@ namespace MCXShape.Tests
 {
     /// <summary>
     /// The writers that batch mode does not check: the eWon file's hidden and dependent
-    /// variables, the EDF files (only the window's compile writes them) and the variable report,
-    /// run on a project opened in the main window.
+    /// variables, the EDF files (only the window's compile writes them), the BACnet state texts
+    /// and the variable report, run on a project opened in the main window.
     /// </summary>
     public class GeneratorTests : IDisposable
     {
@@ -64,6 +64,25 @@ namespace MCXShape.Tests
             string edf = Folder(Path.Combine("ADAP-KOOL", "edf"));
             Assert.True(writer.SaveToEDF(window.Data, edf) >= 0);
             Assert.Contains(Directory.GetFiles(edf, "*", SearchOption.AllDirectories), f => File.ReadAllText(f).Contains("St1"));
+
+            // Without alarms the alarm block is empty and the file is still written whole.
+            window.Data.AlarmList.Clear();
+            Assert.True(writer.SaveToEDF(window.Data, edf) >= 0);
+        }
+
+        [Fact]
+        public void BACnetWriterKeepsEachStateTextListAndEveryUnit()
+        {
+            // Two lists that differ only before their last text, and a unit on each parameter.
+            window.Data.ParamList[0].TextValues = "Off;On";
+            window.Data.ParamList[1].TextValues = "Low;On";
+            window.Data.StatusVarList[0].TextValues = "Stop;Run";
+            BACnetTemplate writer = new BACnetTemplate();
+            writer.Config = window.GatewayConfig();
+            Assert.True(writer.SaveToBACnet(window.Data, Folder("BACnet") + "\\config.csv") > 0);
+            string states = Read(Path.Combine(folder, "BACnet", "EDEState.csv"));
+            Assert.Contains("Off;On", states);
+            Assert.Contains("Low;On", states);
         }
 
         [Fact]

@@ -147,6 +147,11 @@ namespace MCXShape.Tests
             Assert.Equal(new[] { 8, 10 }, new[] { saved.AnalogInputInstance.AvailableAnalogInputNumber, saved.DigitalOutputInstance.AvailableDigitalOutputNumber });
             var second = saved.AnalogInputInstance.AIConfigList[1];
             Assert.Equal("AI_OutProbe 5", second.VariableName + " " + second.MinValue);
+
+            // An update with an empty cell is refused and the stored functions stay.
+            Type(functions, 1, 0, "");
+            Click("ItemUpdate");
+            Assert.Equal(3, window.Data.AnalogInputInstance.AIFunctionList.Count);
         }
 
         [Fact]

@@ -156,6 +156,8 @@ namespace MCXShape.Tests
             HSSFWorkbook book = Read(xls);
             Assert.Equal("Room setpoint IT", Get(book, "Parameters", 3, 5));
             book.GetSheet("Parameters").GetRow(2).GetCell(4).SetCellValue("Setpoint ambiente");
+            // A row whose ID is not in the project is skipped.
+            Set(book.GetSheet("Parameters"), 5, 1, "99");
             Write(book, xls);
 
             shown = window.Answering(() => window.Call("ImportFiletoolStripMenuItem_Click", null, EventArgs.Empty), MainWindow.Choosing(xls));

@@ -225,6 +225,13 @@ namespace MCXShape.Tests
             Assert.Equal("7.0", window.Data.ParamList[0].DefaultValue);
             Assert.Contains(Directory.GetFiles(folder), f => File.ReadAllText(f).Contains("The value of the following parameters are changed"));
             Assert.Contains(shown, t => t.Contains("notepad"));
+            // The merged values are saved into the project file.
+            Assert.Equal("OLD", SampleProject.Load(project).ParamList[0].Label);
+
+            // A file with the project's root but content that can't be read is refused.
+            File.WriteAllText(olderPath, "<MCXShapeData><BaseParamIndex>x</BaseParamIndex></MCXShapeData>");
+            shown = window.Answering(() => window.Call("MergeXmlFile"), d => { if (d is frmMerge) Type(d, "textBoxFileName", olderPath); });
+            Assert.Contains(shown, t => t.Contains("not compatible"));
 
             older.AppName = "Other";
             SampleProject.Save(older, olderPath);
