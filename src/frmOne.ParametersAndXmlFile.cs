@@ -265,7 +265,7 @@ namespace MCXShape
                     }
 
 
-					// Parametri in lingua S100-713
+					// Parametri in lingua
                     mcxData.ParamList[found].LanguageDescriptionList.Clear();
                     for (int j = 0; j < mcxData.LanguageList.Count; j++)
                     {
@@ -283,7 +283,7 @@ namespace MCXShape
                         mcxData.ParamList[found].LanguageDescriptionList.Add(lp);
                     }
 
-                    // Text Values in lingua S100-713
+                    // Text Values in lingua
                     mcxData.ParamList[found].LanguageTextValueList.Clear();
                     for (int j = 0; j < mcxData.LanguageList.Count; j++)
                     {
@@ -303,7 +303,6 @@ namespace MCXShape
                 }
             }
 
-            // S100-1029
             int parNum = 0;
             for (int i = 0; i < mcxData.ParamList.Count; i++)
 			{
@@ -542,7 +541,6 @@ namespace MCXShape
                         mcxData.StatusVarList[found].VariableName = String.Empty;
                     }
 
-                    // S100-1010
                     // Parametro che indica di salvare o meno le statusvar sulla microSD
                     mcxData.StatusVarList[found].SamplingTime = 0;
                     dataGridViewStatusVar.CurrentCell = dataGridViewStatusVar[16, i];
@@ -593,7 +591,6 @@ namespace MCXShape
             }
         }
 
-        // BEGIN S100-2158
         private void UpgradeLanguageCodesMcxData_Menu()   // Per versioni anteriori alla 1.7.7 
         {
             LanguageDescription lp;
@@ -612,7 +609,6 @@ namespace MCXShape
                 }
             }
         }
-        // END S100-2158
 
         private void GetMcxData_Functionalities()
         {
@@ -760,7 +756,6 @@ namespace MCXShape
             // Impostazioni funzioni AI/AO
             InitLockedFromDependence();
 
-            // S100-1276
             if (GetVersionValue(mcxData.McxShapeVersion, 2) < GetVersionValue("1.9.0", 2))
             {
                 CheckAndConvertMcxData();
