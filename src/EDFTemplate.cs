@@ -711,7 +711,7 @@ namespace MCXShape
                                         }
                                         if (p.RW == 0)
                                         {
-                                            sPar += (("W").ToString()).PadLeft(3) + sep;
+                                            sPar += ("W").PadLeft(3) + sep;
                                         }
                                         else
                                         {
@@ -772,7 +772,7 @@ namespace MCXShape
                                         }
                                         if (p.RW == 0)
                                         {
-                                            sPar += (("W").ToString()).PadLeft(3) + sep;
+                                            sPar += ("W").PadLeft(3) + sep;
                                         }
                                         else
                                         {
@@ -801,7 +801,7 @@ namespace MCXShape
                             sPar = mySum.ToString("000").PadRight(3) + sep;
                             sPar += ("0").PadLeft(2) + sep;
                             sPar += ("4").PadLeft(2) + sep;
-                            sPar += ("0").ToString().PadLeft(2) + sep;
+                            sPar += ("0").PadLeft(2) + sep;
                             sPar += ("0").PadLeft(6) + sep;
                             sPar += ("0").PadLeft(5) + sep;
                             // AI registers are BaseAIIndex+i, with i 1-based over the full list,
@@ -821,7 +821,7 @@ namespace MCXShape
                             {
                                 sPar += (256 - x.DecimalNumber).ToString().PadLeft(3) + sep;
                             }
-                            sPar += (("R").ToString()).PadLeft(3) + sep;
+                            sPar += ("R").PadLeft(3) + sep;
                             string sPartial = Utils1.GetIOCode(mcxdata.AnalogInputInstance.AIFunctionList, x.VariableName);
                             sPar += (sPartial).PadLeft(3) + " ";
                             sPartial = Utils1.GetIODescr(mcxdata.AnalogInputInstance.AIFunctionList, x.VariableName);
@@ -844,7 +844,7 @@ namespace MCXShape
                             sPar = mySum.ToString("000").PadRight(3) + sep;
                             sPar += ("0").PadLeft(2) + sep;
                             sPar += ("4").PadLeft(2) + sep;
-                            sPar += ("0").ToString().PadLeft(2) + sep;
+                            sPar += ("0").PadLeft(2) + sep;
                             sPar += ("0").PadLeft(6) + sep;
                             sPar += ("0").PadLeft(5) + sep;
                             sPar += (Config.BaseAOIndex + i).ToString("00").PadLeft(5) + sep;
@@ -859,7 +859,7 @@ namespace MCXShape
                                 // 0.0..100.0.
                                 sPar += ("255") + sep;
                             }
-                            sPar += (("R").ToString()).PadLeft(3) + sep;
+                            sPar += ("R").PadLeft(3) + sep;
                             string sPartial = Utils1.GetIOCode(mcxdata.AnalogOutputInstance.AOFunctionList, x.VariableName);
                             sPar += (sPartial).PadLeft(3) + " ";
                             sPartial = Utils1.GetIODescr(mcxdata.AnalogOutputInstance.AOFunctionList, x.VariableName);
@@ -884,7 +884,7 @@ namespace MCXShape
                             sPar = mySum.ToString("000").PadRight(3) + sep;
                             sPar += ("0").PadLeft(2) + sep;
                             sPar += ("0").PadLeft(2) + sep;
-                            sPar += ("0").ToString().PadLeft(2) + sep;
+                            sPar += ("0").PadLeft(2) + sep;
                             sPar += ("0").PadLeft(6) + sep;
                             // Bit number inside a 16-bit register, with the two bytes swapped. XOR
                             // 8 moves channel slots 0..7 to bits 9..16 and slots 8..15 to bits
@@ -903,7 +903,7 @@ namespace MCXShape
                             sPar += ("1").PadLeft(12) + sep;
                             sPar += getGroupName("Digital Input").ToString().PadLeft(2) + sep;
                             sPar += ("0").PadLeft(3) + sep;
-                            sPar += (("R").ToString()).PadLeft(3) + sep;
+                            sPar += ("R").PadLeft(3) + sep;
                             string sPartial = Utils1.GetIOCode(mcxdata.DigitalInputInstance.DIFunctionList, x.VariableName);
                             sPar += (sPartial).PadRight(3) + " ";
                             sPartial = Utils1.GetIODescr(mcxdata.DigitalInputInstance.DIFunctionList, x.VariableName);
@@ -929,7 +929,7 @@ namespace MCXShape
                             sPar = mySum.ToString("000").PadRight(3) + sep;
                             sPar += ("0").PadLeft(2) + sep;
                             sPar += ("0").PadLeft(2) + sep;
-                            sPar += ("0").ToString().PadLeft(2) + sep;
+                            sPar += ("0").PadLeft(2) + sep;
                             sPar += ("0").PadLeft(6) + sep;
                             // Uses the same byte-swapped bit numbering as the digital inputs: i=1
                             // gives bit 9 and i=9 gives bit 1.
@@ -942,7 +942,7 @@ namespace MCXShape
                             sPar += ("1").PadLeft(12) + sep;
                             sPar += getGroupName("Digital Output").ToString().PadLeft(2) + sep;
                             sPar += ("0").PadLeft(3) + sep;
-                            sPar += (("R").ToString()).PadLeft(3) + sep;
+                            sPar += ("R").PadLeft(3) + sep;
                             string sPartial = Utils1.GetIOCode(mcxdata.DigitalOutputInstance.DOFunctionList, x.VariableName);
                             sPar += (sPartial).PadRight(3) + " ";
                             sPartial = Utils1.GetIODescr(mcxdata.DigitalOutputInstance.DOFunctionList, x.VariableName);
@@ -966,7 +966,7 @@ namespace MCXShape
                         sPar = mySum.ToString("000").PadRight(3) + sep;
                         sPar += ("0").PadLeft(2) + sep;
                         sPar += ("0").PadLeft(2) + sep;
-                        sPar += ("0").ToString().PadLeft(2) + sep;
+                        sPar += ("0").PadLeft(2) + sep;
                         sPar += ("0").PadLeft(6) + sep;
                         sPar += ("0").PadLeft(5) + sep;
                         sPar += (i).ToString("00").PadLeft(5) + sep;
@@ -976,8 +976,8 @@ namespace MCXShape
                         sPar += ("0").PadLeft(12) + sep;
                         sPar += ("65535").PadLeft(12) + sep;
                         sPar += getGroupName("Alarms").ToString().PadLeft(2) + sep;
-                        sPar += ((("0")).ToString()).PadLeft(3) + sep;
-                        sPar += (("R").ToString()).PadLeft(3) + sep;
+                        sPar += ("0").PadLeft(3) + sep;
+                        sPar += ("R").PadLeft(3) + sep;
                         AlarmCounter++;
 
                         sPar += ("AR" + AlarmCounter.ToString()).PadLeft(3) + " ";

@@ -269,7 +269,7 @@ namespace MCXShape
             int numFB = 0;
             for (int i = 1; i <= mcxdata.ParamList.Count; i++)
             {
-                Parameter p = (Parameter)mcxdata.ParamList[i - 1];
+                Parameter p = mcxdata.ParamList[i - 1];
 
                 if (UsefulFunctions.IsValidForDependence(mcxdata.DefineList, p.Dependence) && p.Enabled && !isHiddenVar(p.ModbusIndex)
                     && isExportedParam(p) && p.GatewaySelected)
@@ -306,7 +306,7 @@ namespace MCXShape
             }
             for (int i = 1; i <= mcxdata.DigitalInputInstance.AvailableDigitalInputNumber; i++)
             {
-                DigitalIOConfig x = (DigitalIOConfig)mcxdata.DigitalInputInstance.DIConfigList[i - 1];
+                DigitalIOConfig x = mcxdata.DigitalInputInstance.DIConfigList[i - 1];
                 if (x.VariableName != "" && x.VariableName != "DI_Not_Used" && x.VariableName != "Not_Used_DI")
                 {
                     numOfNciNcoForDevice++;
@@ -314,7 +314,7 @@ namespace MCXShape
             }
             for (int i = 1; i <= mcxdata.DigitalOutputInstance.AvailableDigitalOutputNumber; i++)
             {
-                DigitalIOConfig x = (DigitalIOConfig)mcxdata.DigitalOutputInstance.DOConfigList[i - 1];
+                DigitalIOConfig x = mcxdata.DigitalOutputInstance.DOConfigList[i - 1];
                 if (x.VariableName != "" && x.VariableName != "DO_Not_Used" && x.VariableName != "Not_Used_DO")
                 {
                     numOfNciNcoForDevice++;
@@ -322,7 +322,7 @@ namespace MCXShape
             }
             for (int i = 1; i <= mcxdata.AnalogInputInstance.AvailableAnalogInputNumber; i++)
             {
-                AnalogInputConfig x = (AnalogInputConfig)mcxdata.AnalogInputInstance.AIConfigList[i - 1];
+                AnalogInputConfig x = mcxdata.AnalogInputInstance.AIConfigList[i - 1];
                 if (x.VariableName != "" && x.TypeCode != "NO")
                 {
                     numOfNciNcoForDevice++;
@@ -330,7 +330,7 @@ namespace MCXShape
             }
             for (int i = 1; i <= mcxdata.AnalogOutputInstance.AvailableAnalogOutputNumber; i++)
             {
-                AnalogOutputConfig x = (AnalogOutputConfig)mcxdata.AnalogOutputInstance.AOConfigList[i - 1];
+                AnalogOutputConfig x = mcxdata.AnalogOutputInstance.AOConfigList[i - 1];
                 if (x.VariableName != "" && x.TypeCode != "NO")
                 {
                     numOfNciNcoForDevice++;
@@ -338,7 +338,7 @@ namespace MCXShape
             }
             for (int i = 1; i <= Config.StatusVars.Count; i++)
             {
-                TParameter_ex p = (TParameter_ex)Config.StatusVars[i - 1];
+                TParameter_ex p = Config.StatusVars[i - 1];
                 if (UsefulFunctions.IsValidForDependence(mcxdata.DefineList, p.Dependence)
                     && Config.StatusVars[i - 1].Enabled && isExportedParam(p) && Config.StatusVars[i - 1].GatewaySelected)
                 {
@@ -463,7 +463,7 @@ namespace MCXShape
             int numOfStatusVars = 0;
             for (n = 0; n < Config.StatusVars.Count; n++)
             {
-                TParameter_ex thisObj = (TParameter_ex)Config.StatusVars[n];
+                TParameter_ex thisObj = Config.StatusVars[n];
                 if (UsefulFunctions.IsValidForDependence(mcxdata.DefineList, thisObj.Dependence))
                 {
                     numOfStatusVars = numOfStatusVars + 1;
@@ -855,7 +855,7 @@ namespace MCXShape
                         int o16bitIdx = -1, o32bitIdx = -1;
                         for (n = 0; n < Config.StatusVars.Count; n++)
                         {
-                            TParameter_ex thisObj = (TParameter_ex)Config.StatusVars[n];
+                            TParameter_ex thisObj = Config.StatusVars[n];
                             if (thisObj.Enabled && isExportedParam(thisObj) && UsefulFunctions.IsValidForDependence(mcxdata.DefineList, thisObj.Dependence))
                             {
                                 if (Is32bitStatusVarType(thisObj) == false)
@@ -976,7 +976,7 @@ namespace MCXShape
                             for (n = 1; n <= mcxdata.AlarmList.Count; n++)
                             {
 
-                                Alarm thisObj = (Alarm)mcxdata.AlarmList[n - 1];
+                                Alarm thisObj = mcxdata.AlarmList[n - 1];
                                 if (UsefulFunctions.IsValidForDependence(mcxdata.DefineList, thisObj.Dependence)) alIdx++;
                                 if (UsefulFunctions.IsValidForDependence(mcxdata.DefineList, thisObj.Dependence) &&
                                     thisObj.AlarmEnabled == "1" && !isHiddenVar(thisObj.ModbusIndex))
@@ -1010,10 +1010,10 @@ namespace MCXShape
 
                         for (n = 1; n <= numAIAvailable; n++)
                         {
-                            AnalogInputConfig x = (AnalogInputConfig)mcxdata.AnalogInputInstance.AIConfigList[n - 1];
+                            AnalogInputConfig x = mcxdata.AnalogInputInstance.AIConfigList[n - 1];
                             if (x.VariableName != "" && x.TypeCode != "NO")
                             {
-                                setAIRangeValues((AnalogInputConfig)x);
+                                setAIRangeValues(x);
 
                                 fileEntry.WriteLine(fvAIName +
                                                 ("CMD_AI_" + block.ToString("00") + "_" + n.ToString("00")).PadRight(Pad) + sep +
@@ -1060,7 +1060,7 @@ namespace MCXShape
 
                         for (n = 1; n <= numAOAvailable; n++)
                         {
-                            AnalogOutputConfig x = (AnalogOutputConfig)mcxdata.AnalogOutputInstance.AOConfigList[n - 1];
+                            AnalogOutputConfig x = mcxdata.AnalogOutputInstance.AOConfigList[n - 1];
                             if (x.VariableName != "" && x.TypeCode != "NO")
                             {
                                 fileEntry.WriteLine(fvAOName +
@@ -1116,7 +1116,7 @@ namespace MCXShape
                             // consecutive in the list.
                             for (n = 1; n <= Config.StatusVars.Count; n++)
                             {
-                                TParameter_ex thisObj = (TParameter_ex)Config.StatusVars[n - 1];
+                                TParameter_ex thisObj = Config.StatusVars[n - 1];
                                 if (UsefulFunctions.IsValidForDependence(mcxdata.DefineList, thisObj.Dependence))
                                 {
                                     okIdx++;
@@ -1195,7 +1195,7 @@ namespace MCXShape
                             // registers. Example: two adjacent S32 values read 4 registers.
                             for (n = 1; n <= Config.StatusVars.Count; n++)
                             {
-                                TParameter_ex thisObj = (TParameter_ex)Config.StatusVars[n - 1];
+                                TParameter_ex thisObj = Config.StatusVars[n - 1];
                                 if (UsefulFunctions.IsValidForDependence(mcxdata.DefineList, thisObj.Dependence))
                                 {
                                     okIdx++;
@@ -1316,7 +1316,7 @@ namespace MCXShape
                         int numPar = -1;
                         for (n = 1; n <= mcxdata.ParamList.Count; n++)
                         {
-                            parObj = (Parameter)mcxdata.ParamList[n - 1];
+                            parObj = mcxdata.ParamList[n - 1];
                             if (UsefulFunctions.IsValidForDependence(mcxdata.DefineList, parObj.Dependence))
                             {
                                 numPar = numPar + 1;
@@ -1515,10 +1515,10 @@ namespace MCXShape
 
                         for (n = 1; n <= numAIAvailable; n++)
                         {
-                            AnalogInputConfig x = (AnalogInputConfig)mcxdata.AnalogInputInstance.AIConfigList[n - 1];
+                            AnalogInputConfig x = mcxdata.AnalogInputInstance.AIConfigList[n - 1];
                             if (x.VariableName != "" && x.TypeCode != "NO")
                             {
-                                setAIRangeValues((AnalogInputConfig)x);
+                                setAIRangeValues(x);
 
                                 stemp = Utils1.GetIODescr(mcxdata.AnalogInputInstance.AIFunctionList, x.VariableName);
                                 stemp = UsefulFunctions.TrimMultipleBlankCharacters(stemp);
@@ -1568,7 +1568,7 @@ namespace MCXShape
 
                         for (n = 1; n <= numAOAvailable; n++)
                         {
-                            AnalogOutputConfig x = (AnalogOutputConfig)mcxdata.AnalogOutputInstance.AOConfigList[n - 1];
+                            AnalogOutputConfig x = mcxdata.AnalogOutputInstance.AOConfigList[n - 1];
                             // The AO filter here tests "AO_Not_Used" and TypeCode "NO", while the
                             // read descriptors test only TypeCode "NO".
                             if (x.VariableName != "" && x.VariableName != "AO_Not_Used" && x.TypeCode != "NO")
@@ -1627,7 +1627,7 @@ namespace MCXShape
                         for (n = 1; n <= numDIAvailable; n++)
                         {
                             jj = block;
-                            DigitalIOConfig x = (DigitalIOConfig)mcxdata.DigitalInputInstance.DIConfigList[n - 1];
+                            DigitalIOConfig x = mcxdata.DigitalInputInstance.DIConfigList[n - 1];
                             if (x.VariableName != "" && x.VariableName != "DI_Not_Used" && x.VariableName != "Not_Used_DI")
                             {
                                 stemp = Utils1.GetIODescr(mcxdata.DigitalInputInstance.DIFunctionList, x.VariableName);
@@ -1685,7 +1685,7 @@ namespace MCXShape
                         for (n = 1; n <= numDOAvailable; n++)
                         {
                             jj = block;
-                            DigitalIOConfig x = (DigitalIOConfig)mcxdata.DigitalOutputInstance.DOConfigList[n - 1];
+                            DigitalIOConfig x = mcxdata.DigitalOutputInstance.DOConfigList[n - 1];
                             if (x.VariableName != "" && x.VariableName != "DO_Not_Used" && x.VariableName != "Not_Used_DO")
                             {
 
@@ -1750,7 +1750,7 @@ namespace MCXShape
                         int statusCounter_all = 1;
                         for (n = 1; n <= Config.StatusVars.Count; n++)
                         {
-                            TParameter_ex thisObj = (TParameter_ex)Config.StatusVars[n - 1];
+                            TParameter_ex thisObj = Config.StatusVars[n - 1];
                             if (UsefulFunctions.IsValidForDependence(mcxdata.DefineList, thisObj.Dependence)
                                 && Config.StatusVars[n - 1].Enabled && isExportedParam(thisObj) && Config.StatusVars[n - 1].GatewaySelected)
                             {

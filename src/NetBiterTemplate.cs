@@ -131,7 +131,7 @@ namespace MCXShape
                     Int32 alarmindex = 0;
                     for (int i = 0; i < mcxdata.AlarmList.Count; i++)
                     {
-                        Alarm CurrAlarm = (Alarm)mcxdata.AlarmList[i];
+                        Alarm CurrAlarm = mcxdata.AlarmList[i];
 
                         Boolean VisibleOnDependence = UsefulFunctions.IsValidForDependence(mcxdata.DefineList, CurrAlarm.Dependence);
                         if (VisibleOnDependence && alarmindex == 0)
@@ -349,7 +349,7 @@ namespace MCXShape
                     {
 
                         Parameter CurrParam;
-                        CurrParam = (Parameter)mcxdata.ParamList[i - 1];
+                        CurrParam = mcxdata.ParamList[i - 1];
 
                         Boolean VisibleOnDependence = UsefulFunctions.IsValidForDependence(mcxdata.DefineList, CurrParam.Dependence);
 
@@ -473,7 +473,7 @@ namespace MCXShape
 
                         for (int i = 1; i <= mcxdata.AlarmList.Count; i++)
                         {
-                            Alarm CurrAlarm = (Alarm)mcxdata.AlarmList[i - 1];
+                            Alarm CurrAlarm = mcxdata.AlarmList[i - 1];
                             Boolean VisibleOnDependence = UsefulFunctions.IsValidForDependence(mcxdata.DefineList, CurrAlarm.Dependence);
 
                             if (VisibleOnDependence)
@@ -533,7 +533,7 @@ namespace MCXShape
                         // first 88 alarms on boards
                         for (int i = 1; i <= maxAlarmsOnBoards; i++)
                         {
-                            Alarm CurrAlarm = (Alarm)mcxdata.AlarmList[i - 1];
+                            Alarm CurrAlarm = mcxdata.AlarmList[i - 1];
                             Boolean VisibleOnDependence = UsefulFunctions.IsValidForDependence(mcxdata.DefineList, CurrAlarm.Dependence);
 
                             if (VisibleOnDependence)
@@ -590,7 +590,7 @@ namespace MCXShape
                             // other alarm
                             for (int i = 89; i <= mcxdata.AlarmList.Count; i++)
                             {
-                                Alarm CurrAlarm = (Alarm)mcxdata.AlarmList[i - 1];
+                                Alarm CurrAlarm = mcxdata.AlarmList[i - 1];
                                 Boolean VisibleOnDependence = UsefulFunctions.IsValidForDependence(mcxdata.DefineList, CurrAlarm.Dependence);
 
                                 if (VisibleOnDependence)
@@ -646,7 +646,7 @@ namespace MCXShape
 
                         for (int i = 1; i <= mcxdata.AlarmList.Count; i++)
                         {
-                            Alarm CurrAlarm = (Alarm)mcxdata.AlarmList[i - 1];
+                            Alarm CurrAlarm = mcxdata.AlarmList[i - 1];
                             Boolean VisibleOnDependence = UsefulFunctions.IsValidForDependence(mcxdata.DefineList, CurrAlarm.Dependence);
 
                             if (VisibleOnDependence)
@@ -900,7 +900,7 @@ namespace MCXShape
                     for (int i = 1; i <= mcxdata.AlarmList.Count; i++)
                     {
                         
-                        Alarm CurrAlarm = (Alarm)mcxdata.AlarmList[i - 1];
+                        Alarm CurrAlarm = mcxdata.AlarmList[i - 1];
                         Boolean VisibleOnDependence = UsefulFunctions.IsValidForDependence(mcxdata.DefineList, CurrAlarm.Dependence);
 
                         if (VisibleOnDependence)
