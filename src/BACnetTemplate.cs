@@ -388,7 +388,7 @@ namespace MCXShape
 
             // The state-text reference is the row number under which an identical split text list
             // was stored in EdeStateData. Row number and file reference number match because both
-            // come from the same ixx counter.
+            // come from the same stateRow counter.
             for (ix=0; ix < EdeStateData.Length; ix++)
             {
                 if (EdeStateData[ix] != null)
@@ -505,8 +505,8 @@ namespace MCXShape
             int ix = 0;
             int iy = 0;
             string[] ssTV;
-            int ixx = 0;
-            int ixxxx = 0;
+            int stateRow = 0;
+            int unitRow = 0;
 
             // Save file
             StreamWriter sw = File.CreateText(sFilePath + "\\EDEState.csv");
@@ -546,13 +546,13 @@ namespace MCXShape
 
                             if (checkAddNewValue(ssTV) == 1)
                             {   // OK to add to list
-                                EdeStateData[ixx] = new string[ssTV.Length];
+                                EdeStateData[stateRow] = new string[ssTV.Length];
 
-                                sw.Write(ixx.ToString() + ";");
+                                sw.Write(stateRow.ToString() + ";");
                                 for (iy = 0; iy < ssTV.Length; iy++)
                                 {
                                     sw.Write(ssTV[iy]);
-                                    EdeStateData[ixx][iy] = ssTV[iy];
+                                    EdeStateData[stateRow][iy] = ssTV[iy];
                                     if (iy < countCollum - 1)
                                         sw.Write(";");
                                 }
@@ -566,7 +566,7 @@ namespace MCXShape
                                 }
 
                                 sw.WriteLine("");
-                                ixx++; // Update counter
+                                stateRow++; // Update counter
                             }
                         }
 
@@ -574,9 +574,9 @@ namespace MCXShape
                         if (Config.StatusVars[ix].Unit != "")
                             if (checkAddNewValue(Config.StatusVars[ix].Unit) == 1)
                             {   // OK to add to list
-                                UnitTextsFromConfig[ixxxx] = new string[1];
-                                UnitTextsFromConfig[ixxxx][0] = Config.StatusVars[ix].Unit;
-                                ixxxx++;
+                                UnitTextsFromConfig[unitRow] = new string[1];
+                                UnitTextsFromConfig[unitRow][0] = Config.StatusVars[ix].Unit;
+                                unitRow++;
                             }
                 }
             }
@@ -595,12 +595,12 @@ namespace MCXShape
 
                             if (checkAddNewValue(ssTV) == 1)
                             {   // OK to add to list
-                                EdeStateData[ixx] = new string[ssTV.Length];
-                                sw.Write(ixx.ToString() + ";");
+                                EdeStateData[stateRow] = new string[ssTV.Length];
+                                sw.Write(stateRow.ToString() + ";");
                                 for (iy = 0; iy < ssTV.Length; iy++)
                                 {
                                     sw.Write(ssTV[iy]);
-                                    EdeStateData[ixx][iy] = ssTV[iy];
+                                    EdeStateData[stateRow][iy] = ssTV[iy];
                                     if (iy < countCollum - 1)
                                         sw.Write(";");
                                 }
@@ -611,7 +611,7 @@ namespace MCXShape
                                         sw.Write(";");
                                 }
                                 sw.WriteLine("");
-                                ixx++; // Update counter
+                                stateRow++; // Update counter
                             }
                         }
                     if (paramLocal.Unit != null)
@@ -619,10 +619,10 @@ namespace MCXShape
                         {
                             if (checkAddNewValue(paramLocal.Unit) == 1)
                             {    // OK to add to table
-                                UnitTextsFromConfig[ixxxx] = new string[1];
-                                UnitTextsFromConfig[ixxxx][0] = paramLocal.Unit;
+                                UnitTextsFromConfig[unitRow] = new string[1];
+                                UnitTextsFromConfig[unitRow][0] = paramLocal.Unit;
                             }
-                            ixxxx++; // Count Unit anyway
+                            unitRow++; // Count Unit anyway
                         }
                                 
                 }

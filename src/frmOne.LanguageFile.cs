@@ -206,10 +206,10 @@ namespace MCXShape
 				MessageBox.Show("Export completed!", "Information", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
 			
 			}
-			catch(Exception eee)
+			catch(Exception ex)
 			{
 				this.Cursor = Cursors.Default;
-				System.Windows.Forms.MessageBox.Show(eee.Message);
+				System.Windows.Forms.MessageBox.Show(ex.Message);
 			}
 		}
 
@@ -479,13 +479,13 @@ namespace MCXShape
 			//*****************************************************************************************
 
 			}
-			catch(Exception eee)
+			catch(Exception ex)
 			{
 				objExcelLanguage.Workbooks.Close();
 				objExcelLanguage.Quit();
 				System.Threading.Thread.CurrentThread.CurrentCulture = oldCI;
 				this.Cursor = Cursors.Default;
-				System.Windows.Forms.MessageBox.Show(eee.Message);
+				System.Windows.Forms.MessageBox.Show(ex.Message);
 				return;
 			}
 
@@ -628,10 +628,10 @@ namespace MCXShape
 				MessageBox.Show("Export completed!", "Information", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
 			
 			}
-			catch(Exception eee)
+			catch(Exception ex)
 			{
 				this.Cursor = Cursors.Default;
-				System.Windows.Forms.MessageBox.Show(eee.Message);
+				System.Windows.Forms.MessageBox.Show(ex.Message);
 			}
 		}
 

@@ -28,7 +28,7 @@ namespace MCXShape
             int found = 0;
             LanguageDescription lp;
             Parameter param;
-            int help_count = 0;
+            int validParamCount = 0;
 
             // Elenco parametri
             dataGridViewParam.Columns[16].Visible = true;
@@ -229,8 +229,8 @@ namespace MCXShape
                     {
                         if (UsefulFunctions.IsValidForDependence(mcxData.DefineList, (String)dataGridViewParam[16, i].Value ?? String.Empty))
                         {
-                            help_count++;
-                            mcxData.ParamList[found].ModbusIndex = mcxData.BaseParamIndex + help_count;
+                            validParamCount++;
+                            mcxData.ParamList[found].ModbusIndex = mcxData.BaseParamIndex + validParamCount;
                         }
                         else
                         {
