@@ -1817,7 +1817,7 @@ namespace MCXShape
                                 // offset use the same i, with the offset at i - 1.
                                 String sAIInstance = ("AnalogInput_" + i).PadRight(Pad);
                                 String sAISource_ID = ("SMD_AI_" + devInd.ToString("00").PadRight(Pad) + "_" + i.ToString("00")).PadRight(Pad);
-                                String sSource_Description = Utils1.GetIODescr(mcxdata.AnalogInputInstance.AIFunctionList, AIConfigListItem.VariableName);
+                                String sSource_Description = Utils.GetIODescr(mcxdata.AnalogInputInstance.AIFunctionList, AIConfigListItem.VariableName);
 
                                 // valA..valD were just set by setAIRangeValues for this input. The
                                 // fields that follow are node low/high and array low/high scale.
@@ -1856,7 +1856,7 @@ namespace MCXShape
                                         string sDISource_Description;
                                         string sDIInstance = ("DigitalInput" + (i + 1)).PadRight(Pad);
                                         string sDISource_ID = ("SMD_DI_" + devInd.ToString("00").PadRight(Pad) + "_" + (1 + i).ToString("00").PadRight(Pad));
-                                        sDISource_Description = Utils1.GetIODescr(mcxdata.DigitalInputInstance.DIFunctionList, mcxdata.DigitalInputInstance.DIConfigList[i].VariableName);
+                                        sDISource_Description = Utils.GetIODescr(mcxdata.DigitalInputInstance.DIFunctionList, mcxdata.DigitalInputInstance.DIConfigList[i].VariableName);
 
                                         nos.WriteLine(sDISource_ID + Sep + "DA_B_IO_W_DI_" + devInd.ToString("00").PadRight(Pad).PadRight(Pad) + Sep + (i + 8).ToString("00").PadRight(Pad) + Sep + "Passive".PadRight(Pad) + Sep + sBACnetDevice.PadRight(Pad) + Sep + "BI".PadRight(Pad) + Sep + Cntr.ToString("00").PadRight(Pad) + Sep + "No-Units".PadRight(Pad) + Sep + "1".PadRight(Pad));
                                         swDescr.WriteLine((("SMD_DI_" + devInd.ToString("00").PadRight(Pad) + "_" + (1 + i).ToString("00")).PadRight(Pad))+ ";" + sDISource_Description);
@@ -1873,7 +1873,7 @@ namespace MCXShape
                                     if (mcxdata.DigitalInputInstance.DIConfigList[i].VariableName != "" && mcxdata.DigitalInputInstance.DIConfigList[i].VariableName != "DI_Not_Used")
                                     {
                                         string sDISourceDescr;
-                                        sDISourceDescr = Utils1.GetIODescr(mcxdata.DigitalInputInstance.DIFunctionList, mcxdata.DigitalInputInstance.DIConfigList[i].VariableName);
+                                        sDISourceDescr = Utils.GetIODescr(mcxdata.DigitalInputInstance.DIFunctionList, mcxdata.DigitalInputInstance.DIConfigList[i].VariableName);
                                         string sDIInstance2 = ("DigitalInput" + (i + 1)).PadRight(Pad);
                                         string sDISource_ID2 = ("SMD_DI_" + devInd.ToString("00").PadRight(Pad) + "_" + (1 + i).ToString("00").PadRight(Pad));
                                         nos.WriteLine(sDISource_ID2 + Sep + "DA_B_IO_W_DI_" + devInd.ToString("00").PadRight(Pad).PadRight(Pad) + Sep + (i - 8).ToString("00").PadRight(Pad) + Sep + "Passive".PadRight(Pad) + Sep + sBACnetDevice.PadRight(Pad) + Sep + "BI".PadRight(Pad) + Sep + Cntr.ToString("00").PadRight(Pad) + Sep + "No-Units".PadRight(Pad) + Sep + "1".PadRight(Pad));
@@ -1892,7 +1892,7 @@ namespace MCXShape
                                         string sDI3SourceDescr;
                                         string sDIInstance3 = ("DigitalInput" + (i + 1)).PadRight(Pad);
                                         string sDISource_ID3 = ("SMD_DI_" + devInd.ToString("00").PadRight(Pad) + "_" + (1 + i).ToString("00").PadRight(Pad));
-                                        sDI3SourceDescr = Utils1.GetIODescr(mcxdata.DigitalInputInstance.DIFunctionList, mcxdata.DigitalInputInstance.DIConfigList[i].VariableName);
+                                        sDI3SourceDescr = Utils.GetIODescr(mcxdata.DigitalInputInstance.DIFunctionList, mcxdata.DigitalInputInstance.DIConfigList[i].VariableName);
                                         nos.WriteLine(sDISource_ID3 + Sep + "DA_B_IO_W_DI_" + devInd.ToString("00").PadRight(Pad).PadRight(Pad) + Sep + (i + 8).ToString("00").PadRight(Pad) + Sep + "Passive".PadRight(Pad) + Sep + sBACnetDevice.PadRight(Pad) + Sep + "BI".PadRight(Pad) + Sep + Cntr.ToString("00").PadRight(Pad) + Sep + "No-Units".PadRight(Pad) + Sep + "1".PadRight(Pad));
                                         swDescr.WriteLine((("SMD_DI_" + devInd.ToString("00").PadRight(Pad) + "_" + (1 + i).ToString("00")).PadRight(Pad))+ ";" + sDI3SourceDescr);
                                         setEdeDataFile(swEDE, sDISource_ID3, BACnet_DeviceID, sDIInstance3, EncodingOfBACnetObjectTypes[BACnetObjectType], Cntr++, sDI3SourceDescr, "", "", "", 1, "N", "", "", "", "", Config.BaseDIIndex + (i - 8));
@@ -1917,7 +1917,7 @@ namespace MCXShape
                             AnalogOutputConfig AOConfigListItem = mcxdata.AnalogOutputInstance.AOConfigList[i - 1];
                             if (AOConfigListItem.VariableName != "" && AOConfigListItem.VariableName != "AO_Not_Used")
                             {
-                                String sAO_SourceDescription = Utils1.GetIODescr(mcxdata.AnalogOutputInstance.AOFunctionList, AOConfigListItem.VariableName);
+                                String sAO_SourceDescription = Utils.GetIODescr(mcxdata.AnalogOutputInstance.AOFunctionList, AOConfigListItem.VariableName);
                                 // The object name is numbered i + 1 while the key uses i.
                                 String sAOInstance = ("AnalogOutput" + (i + 1)).PadRight(Pad);
                                 String sAOSource_ID = ("SMD_AO_" + devInd.ToString("00").PadRight(Pad) + "_" + i.ToString("00")).PadRight(Pad);
@@ -1952,7 +1952,7 @@ namespace MCXShape
                                 {
                                     if (mcxdata.DigitalOutputInstance.DOConfigList[i].VariableName != "" && mcxdata.DigitalOutputInstance.DOConfigList[i].VariableName != "DO_Not_Used")
                                     {
-                                        String sDO_SourceDescription = Utils1.GetIODescr(mcxdata.DigitalOutputInstance.DOFunctionList, mcxdata.DigitalOutputInstance.DOConfigList[i].VariableName);
+                                        String sDO_SourceDescription = Utils.GetIODescr(mcxdata.DigitalOutputInstance.DOFunctionList, mcxdata.DigitalOutputInstance.DOConfigList[i].VariableName);
                                         string sDOInstance = ("DigitalOutput" + (i + 1)).PadRight(Pad);
                                         string sDOSource_ID = ("SMD_DO_" + devInd.ToString("00").PadRight(Pad) + "_" + (1 + i).ToString("00").PadRight(Pad));
                                         // The last field is the relinquish default, taken from the
@@ -1972,7 +1972,7 @@ namespace MCXShape
                                     if (mcxdata.DigitalOutputInstance.DOConfigList[i].VariableName != "" && mcxdata.DigitalOutputInstance.DOConfigList[i].VariableName != "DO_Not_Used")
                                     {
                                         String sDOSourceDescr;
-                                        sDOSourceDescr = Utils1.GetIODescr(mcxdata.DigitalOutputInstance.DOFunctionList, mcxdata.DigitalOutputInstance.DOConfigList[i].VariableName);
+                                        sDOSourceDescr = Utils.GetIODescr(mcxdata.DigitalOutputInstance.DOFunctionList, mcxdata.DigitalOutputInstance.DOConfigList[i].VariableName);
                                         string sDOInstance2 = ("DigitalOutput" + (i - 8)).PadRight(Pad);
                                         string sDOSource_ID2 = ("SMD_DO_" + devInd.ToString("00").PadRight(Pad) + "_" + (1 + i).ToString("00").PadRight(Pad));
                                         nos.WriteLine(sDOSource_ID2 + Sep + "DA_B_IO_W_DO_" + devInd.ToString("00").PadRight(Pad).PadRight(Pad) + Sep + (i - 8).ToString("00").PadRight(Pad) + Sep + "Passive".PadRight(Pad) + Sep + sBACnetDevice.PadRight(Pad) + Sep + "BI".PadRight(Pad) + Sep + Cntr.ToString("00").PadRight(Pad) + Sep + "No-Units".PadRight(Pad) + Sep + "1".PadRight(Pad) + Sep + mcxdata.DigitalOutputInstance.DOConfigList[i].Polarity.ToString("00").PadRight(Pad));
@@ -1989,7 +1989,7 @@ namespace MCXShape
                                     if (mcxdata.DigitalOutputInstance.DOConfigList[i].VariableName != "" && mcxdata.DigitalOutputInstance.DOConfigList[i].VariableName != "DO_Not_Used")
                                     {
                                         String sDO3SourceDescr;
-                                        sDO3SourceDescr = Utils1.GetIODescr(mcxdata.DigitalOutputInstance.DOFunctionList, mcxdata.DigitalOutputInstance.DOConfigList[i].VariableName);
+                                        sDO3SourceDescr = Utils.GetIODescr(mcxdata.DigitalOutputInstance.DOFunctionList, mcxdata.DigitalOutputInstance.DOConfigList[i].VariableName);
                                         string sDOInstance3 = ("DigitalOutput" + (i - 8)).PadRight(Pad);
                                         string sDOSource_ID3 = ("SMD_DO_" + devInd.ToString("00").PadRight(Pad) + "_" + (1 + i).ToString("00").PadRight(Pad));
                                         nos.WriteLine(sDOSource_ID3 + Sep + "DA_B_IO_W_DO_" + devInd.ToString("00").PadRight(Pad).PadRight(Pad) + Sep + (i + 8).ToString("00").PadRight(Pad) + Sep + "Passive".PadRight(Pad) + Sep + sBACnetDevice.PadRight(Pad) + Sep + "BI".PadRight(Pad) + Sep + Cntr.ToString("00").PadRight(Pad) + Sep + "No-Units".PadRight(Pad) + Sep + "1".PadRight(Pad) + Sep + mcxdata.DigitalOutputInstance.DOConfigList[i].Polarity.ToString("00").PadRight(Pad));

@@ -822,9 +822,9 @@ namespace MCXShape
                                 sPar += (256 - x.DecimalNumber).ToString().PadLeft(3) + sep;
                             }
                             sPar += ("R").PadLeft(3) + sep;
-                            string sPartial = Utils1.GetIOCode(mcxdata.AnalogInputInstance.AIFunctionList, x.VariableName);
+                            string sPartial = Utils.GetIOCode(mcxdata.AnalogInputInstance.AIFunctionList, x.VariableName);
                             sPar += (sPartial).PadLeft(3) + " ";
-                            sPartial = Utils1.GetIODescr(mcxdata.AnalogInputInstance.AIFunctionList, x.VariableName);
+                            sPartial = Utils.GetIODescr(mcxdata.AnalogInputInstance.AIFunctionList, x.VariableName);
                             if (sPartial.Length < 16) sPar += (sPartial).PadRight(16) + ",,,,,,,";
                             else sPar += (sPartial.Substring(0, 16)).PadRight(16) + ",,,,,,,";
                             sw.WriteLine(sPar);
@@ -860,9 +860,9 @@ namespace MCXShape
                                 sPar += ("255") + sep;
                             }
                             sPar += ("R").PadLeft(3) + sep;
-                            string sPartial = Utils1.GetIOCode(mcxdata.AnalogOutputInstance.AOFunctionList, x.VariableName);
+                            string sPartial = Utils.GetIOCode(mcxdata.AnalogOutputInstance.AOFunctionList, x.VariableName);
                             sPar += (sPartial).PadLeft(3) + " ";
-                            sPartial = Utils1.GetIODescr(mcxdata.AnalogOutputInstance.AOFunctionList, x.VariableName);
+                            sPartial = Utils.GetIODescr(mcxdata.AnalogOutputInstance.AOFunctionList, x.VariableName);
                             if (sPartial.Length < 16) sPar += (sPartial).PadRight(16) + ",,,,,,,";
                             else sPar += (sPartial.Substring(0, 16)).PadRight(16) + ",,,,,,,";
                             sw.WriteLine(sPar);
@@ -904,9 +904,9 @@ namespace MCXShape
                             sPar += getGroupName("Digital Input").ToString().PadLeft(2) + sep;
                             sPar += ("0").PadLeft(3) + sep;
                             sPar += ("R").PadLeft(3) + sep;
-                            string sPartial = Utils1.GetIOCode(mcxdata.DigitalInputInstance.DIFunctionList, x.VariableName);
+                            string sPartial = Utils.GetIOCode(mcxdata.DigitalInputInstance.DIFunctionList, x.VariableName);
                             sPar += (sPartial).PadRight(3) + " ";
-                            sPartial = Utils1.GetIODescr(mcxdata.DigitalInputInstance.DIFunctionList, x.VariableName);
+                            sPartial = Utils.GetIODescr(mcxdata.DigitalInputInstance.DIFunctionList, x.VariableName);
                             if (sPartial.Length < 16) sPar += (sPartial).PadRight(16) + ",,,,,,,";
                             else sPar += (sPartial.Substring(0, 16)).PadRight(16) + ",,,,,,,";
                             sw.WriteLine(sPar);
@@ -943,9 +943,9 @@ namespace MCXShape
                             sPar += getGroupName("Digital Output").ToString().PadLeft(2) + sep;
                             sPar += ("0").PadLeft(3) + sep;
                             sPar += ("R").PadLeft(3) + sep;
-                            string sPartial = Utils1.GetIOCode(mcxdata.DigitalOutputInstance.DOFunctionList, x.VariableName);
+                            string sPartial = Utils.GetIOCode(mcxdata.DigitalOutputInstance.DOFunctionList, x.VariableName);
                             sPar += (sPartial).PadRight(3) + " ";
-                            sPartial = Utils1.GetIODescr(mcxdata.DigitalOutputInstance.DOFunctionList, x.VariableName);
+                            sPartial = Utils.GetIODescr(mcxdata.DigitalOutputInstance.DOFunctionList, x.VariableName);
                             if (sPartial.Length < 16) sPar += (sPartial).PadRight(16) + ",,,,,,,";
                             else sPar += (sPartial.Substring(0, 16)).PadRight(16) + ",,,,,,,";
                             sw.WriteLine(sPar);

@@ -1520,7 +1520,7 @@ namespace MCXShape
                             {
                                 setAIRangeValues(x);
 
-                                stemp = Utils1.GetIODescr(mcxdata.AnalogInputInstance.AIFunctionList, x.VariableName);
+                                stemp = Utils.GetIODescr(mcxdata.AnalogInputInstance.AIFunctionList, x.VariableName);
                                 stemp = UsefulFunctions.TrimMultipleBlankCharacters(stemp);
                                 stemp = CheckValidASCIIString(stemp, "AI", "Analog Input", n);
 
@@ -1580,7 +1580,7 @@ namespace MCXShape
                                 valD = 1000;
                                 lonVarType = "SNVT_count_f";
 
-                                stemp = Utils1.GetIODescr(mcxdata.AnalogOutputInstance.AOFunctionList, x.VariableName);
+                                stemp = Utils.GetIODescr(mcxdata.AnalogOutputInstance.AOFunctionList, x.VariableName);
                                 stemp = UsefulFunctions.TrimMultipleBlankCharacters(stemp);
                                 stemp = CheckValidASCIIString(stemp, "AO", "Analog Output", n);
 
@@ -1630,7 +1630,7 @@ namespace MCXShape
                             DigitalIOConfig x = mcxdata.DigitalInputInstance.DIConfigList[n - 1];
                             if (x.VariableName != "" && x.VariableName != "DI_Not_Used" && x.VariableName != "Not_Used_DI")
                             {
-                                stemp = Utils1.GetIODescr(mcxdata.DigitalInputInstance.DIFunctionList, x.VariableName);
+                                stemp = Utils.GetIODescr(mcxdata.DigitalInputInstance.DIFunctionList, x.VariableName);
                                 stemp = UsefulFunctions.TrimMultipleBlankCharacters(stemp);
                                 stemp = CheckValidASCIIString(stemp, "DI", "Digital Input", n);
 
@@ -1689,7 +1689,7 @@ namespace MCXShape
                             if (x.VariableName != "" && x.VariableName != "DO_Not_Used" && x.VariableName != "Not_Used_DO")
                             {
 
-                                stemp = Utils1.GetIODescr(mcxdata.DigitalOutputInstance.DOFunctionList, x.VariableName);
+                                stemp = Utils.GetIODescr(mcxdata.DigitalOutputInstance.DOFunctionList, x.VariableName);
                                 stemp = UsefulFunctions.TrimMultipleBlankCharacters(stemp);
                                 stemp = CheckValidASCIIString(stemp, "DO", "Digital Output", n);
 

@@ -68,7 +68,7 @@ namespace MCXShape
         /// Writes the ';'-separated enum texts as VarEnum items. An empty string writes an empty
         /// list instead of one empty item.
         /// </summary>
-        public void WriteEnumTextValue(Utils1.StreamWriterIndented sw, String TextValues)
+        public void WriteEnumTextValue(Utils.StreamWriterIndented sw, String TextValues)
         {
             String[] TextVal;
             TextVal = TextValues.Split(';');
@@ -147,7 +147,7 @@ namespace MCXShape
         /// Writes one Var element for a variable. Texts other than limits and defaults are written
         /// as given, without escaping.
         /// </summary>
-        public void SetTemplateInfo(Utils1.StreamWriterIndented sw, int incrcounter,
+        public void SetTemplateInfo(Utils.StreamWriterIndented sw, int incrcounter,
             String VariableName,
             int ModbusIndex,
             String Unit,
@@ -231,7 +231,7 @@ namespace MCXShape
             sw.Write("<VarDecimal>" + Decimals + "</VarDecimal>");
             // Limits and default are written only when both min and max are numeric. Otherwise
             // placeholder zeros are written.
-            if (Utils1.isNumber(min) && Utils1.isNumber(max))
+            if (Utils.isNumber(min) && Utils.isNumber(max))
             {
                 sw.Write("<VarMax>" + Translate2MCXWeb(max.ToString()) + "</VarMax>");
                 sw.Write("<VarMin>" + Translate2MCXWeb(min.ToString()) + "</VarMin>");
@@ -337,7 +337,7 @@ namespace MCXShape
 
             try
             {
-                using (Utils1.StreamWriterIndented sw = new Utils1.StreamWriterIndented(p))
+                using (Utils.StreamWriterIndented sw = new Utils.StreamWriterIndented(p))
                 {
                     sw.WriteLine("<?xml version=\"1.0\" encoding=\"UTF-8\"?>");
                     sw.WriteLine("<Template>");
@@ -424,7 +424,7 @@ namespace MCXShape
                         // or have type code "NO".
                         if (tmpAI.VariableName != "" && tmpAI.VariableName != "AI_Not_Used" && tmpAI.TypeCode != "NO")
                         {
-                            descr = Utils1.GetIODescr(mcxdata.AnalogInputInstance.AIFunctionList, tmpAI.VariableName);
+                            descr = Utils.GetIODescr(mcxdata.AnalogInputInstance.AIFunctionList, tmpAI.VariableName);
                             //*******************************************************
                             //*******************************************************
                             SetTemplateInfo(sw, varCounter,
@@ -476,7 +476,7 @@ namespace MCXShape
                             // gives 0x00020000. Inputs beyond 32 would shift past the word, so
                             // only the first 32 map to distinct bits.
                             t = (((1 << (t % 8)) << (8 * (3 - (t / 8)))));
-                            descr = Utils1.GetIODescr(mcxdata.DigitalInputInstance.DIFunctionList, tmpDI.VariableName);
+                            descr = Utils.GetIODescr(mcxdata.DigitalInputInstance.DIFunctionList, tmpDI.VariableName);
 
                             //*******************************************************
                             //*******************************************************
@@ -525,7 +525,7 @@ namespace MCXShape
                             // Same packing as the digital inputs: output n (0-based) sets bit n%8
                             // of byte 3-n/8, so DO1 is 0x01000000 and DO10 is 0x00020000.
                             t = (((1 << (t % 8)) << (8 * (3 - (t / 8)))));
-                            descr = Utils1.GetIODescr(mcxdata.DigitalOutputInstance.DOFunctionList, tmpDO.VariableName);
+                            descr = Utils.GetIODescr(mcxdata.DigitalOutputInstance.DOFunctionList, tmpDO.VariableName);
                             //*******************************************************
                             //*******************************************************
                             SetTemplateInfo(sw, varCounter,
@@ -571,7 +571,7 @@ namespace MCXShape
                         String descr = "AO" + i;
                         if (tmpAO.VariableName != "" && tmpAO.VariableName != "AO_Not_Used")
                         {
-                            descr = Utils1.GetIODescr(mcxdata.AnalogOutputInstance.AOFunctionList, tmpAO.VariableName);
+                            descr = Utils.GetIODescr(mcxdata.AnalogOutputInstance.AOFunctionList, tmpAO.VariableName);
                             //*******************************************************
                             //*******************************************************
                             SetTemplateInfo(sw, varCounter,

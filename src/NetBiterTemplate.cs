@@ -97,7 +97,7 @@ namespace MCXShape
 
             try
             {
-                Utils1.StreamWriterIndented NetBiterSW = new Utils1.StreamWriterIndented(NetBiterPath);
+                Utils.StreamWriterIndented NetBiterSW = new Utils.StreamWriterIndented(NetBiterPath);
 
                 try
                 {
@@ -154,7 +154,7 @@ namespace MCXShape
                         String Descr = "AI" + i;
 
                         if (ConfigAICurrent.VariableName != "" && ConfigAICurrent.TypeCode != "NO")
-                            Descr = Utils1.GetIODescr(mcxdata.AnalogInputInstance.AIFunctionList, ConfigAICurrent.VariableName);
+                            Descr = Utils.GetIODescr(mcxdata.AnalogInputInstance.AIFunctionList, ConfigAICurrent.VariableName);
 
                         if (ConfigAICurrent.VariableName != "" && ConfigAICurrent.TypeCode != "NO")
                         {
@@ -197,7 +197,7 @@ namespace MCXShape
                         String Descr = "DI" + i;
 
                         if (DICurrent.VariableName != "" && DICurrent.VariableName != "DI_Not_Used")
-                            Descr = Utils1.GetIODescr(mcxdata.DigitalInputInstance.DIFunctionList, DICurrent.VariableName);
+                            Descr = Utils.GetIODescr(mcxdata.DigitalInputInstance.DIFunctionList, DICurrent.VariableName);
 
                         if (DICurrent.VariableName != "" && DICurrent.VariableName != "DI_Not_Used")
                         {
@@ -258,7 +258,7 @@ namespace MCXShape
                         String Descr = "DO" + i;
 
                         if (DOCurrent.VariableName != "" && DOCurrent.VariableName != "DO_Not_Used")
-                            Descr = Utils1.GetIODescr(mcxdata.DigitalOutputInstance.DOFunctionList, DOCurrent.VariableName);
+                            Descr = Utils.GetIODescr(mcxdata.DigitalOutputInstance.DOFunctionList, DOCurrent.VariableName);
 
                         if (DOCurrent.VariableName != "" && DOCurrent.VariableName != "DO_Not_Used")
                         {
@@ -307,7 +307,7 @@ namespace MCXShape
                         String Descr = "AO" + i;
 
                         if (AOCurrent.VariableName != "" && AOCurrent.VariableName != "AO_Not_Used")
-                            Descr = Utils1.GetIODescr(mcxdata.AnalogOutputInstance.AOFunctionList, AOCurrent.VariableName);
+                            Descr = Utils.GetIODescr(mcxdata.AnalogOutputInstance.AOFunctionList, AOCurrent.VariableName);
 
                         if (AOCurrent.VariableName != "" && AOCurrent.VariableName != "AO_Not_Used")
                         {
@@ -416,7 +416,7 @@ namespace MCXShape
                             else
                                 NetBiterSW.Write("<Calculate scaling=\"" + (Int32)Math.Pow(10, CurrParam.Decimals) + "\" decimals=\"" + CurrParam.Decimals + "\"");
 
-                            if( Utils1.isNumber( CurrParam.Min )  && Utils1.isNumber( CurrParam.Max ) )
+                            if( Utils.isNumber( CurrParam.Min )  && Utils.isNumber( CurrParam.Max ) )
                                 NetBiterSW.Write( " min=\"" + TranslateParamValToText( CurrParam.Min ) + "\" max=\"" + TranslateParamValToText( CurrParam.Max ) + "\"");
 
 
@@ -803,7 +803,7 @@ namespace MCXShape
                                 else
                                     NetBiterSW.Write("<Calculate scaling=\"" + (Int32)Math.Pow(10, CurrStatusVar.Decimals) + "\" decimals=\"" + CurrStatusVar.Decimals + "\"");
 
-                                if (Utils1.isNumber(CurrStatusVar.Min) && Utils1.isNumber(CurrStatusVar.Max))
+                                if (Utils.isNumber(CurrStatusVar.Min) && Utils.isNumber(CurrStatusVar.Max))
                                     NetBiterSW.Write(" min=\"" + TranslateParamValToText(CurrStatusVar.Min) + "\" max=\"" + TranslateParamValToText(CurrStatusVar.Max) + "\"");
 
 

@@ -146,7 +146,7 @@ namespace MCXShape
                         if (ai.VariableName == "" || ai.VariableName == "AI_Not_Used" || ai.TypeCode == "NO")
                             continue;
 
-                        WriteTag(sw, ai.VariableName, Utils1.GetIODescr(mcxData.AnalogInputInstance.AIFunctionList, ai.VariableName),
+                        WriteTag(sw, ai.VariableName, Utils.GetIODescr(mcxData.AnalogInputInstance.AIFunctionList, ai.VariableName),
                             Config.BaseAIIndex + i, "S16", "", Math.Pow(10, -ai.DecimalNumber), ai.DecimalNumber, "",
                             ai.MinValue, ai.MaxValue, false, "", "I/O/AI");
                     }
@@ -159,7 +159,7 @@ namespace MCXShape
                         if (di.VariableName == "" || di.VariableName == "DI_Not_Used")
                             continue;
 
-                        WriteTag(sw, di.VariableName, Utils1.GetIODescr(mcxData.DigitalInputInstance.DIFunctionList, di.VariableName),
+                        WriteTag(sw, di.VariableName, Utils.GetIODescr(mcxData.DigitalInputInstance.DIFunctionList, di.VariableName),
                             Config.BaseDIIndex + 1, "U32", HexMask((1 << ((i - 1) % 8)) << (8 * (3 - (i - 1) / 8))),
                             1, 0, "", "", "", false, "", "I/O/DI");
                     }
@@ -170,7 +170,7 @@ namespace MCXShape
                         if (dout.VariableName == "" || dout.VariableName == "DO_Not_Used")
                             continue;
 
-                        WriteTag(sw, dout.VariableName, Utils1.GetIODescr(mcxData.DigitalOutputInstance.DOFunctionList, dout.VariableName),
+                        WriteTag(sw, dout.VariableName, Utils.GetIODescr(mcxData.DigitalOutputInstance.DOFunctionList, dout.VariableName),
                             Config.BaseDOIndex + 1, "U32", HexMask((1 << ((i - 1) % 8)) << (8 * (3 - (i - 1) / 8))),
                             1, 0, "", "", "", false, "", "I/O/DO");
                     }
@@ -181,7 +181,7 @@ namespace MCXShape
                         if (ao.VariableName == "" || ao.VariableName == "AO_Not_Used")
                             continue;
 
-                        WriteTag(sw, ao.VariableName, Utils1.GetIODescr(mcxData.AnalogOutputInstance.AOFunctionList, ao.VariableName),
+                        WriteTag(sw, ao.VariableName, Utils.GetIODescr(mcxData.AnalogOutputInstance.AOFunctionList, ao.VariableName),
                             Config.BaseAOIndex + i, "S16", "", Math.Pow(10, -Config.DecimalsOnAO), Config.DecimalsOnAO, "",
                             "", "", false, "", "I/O/AO");
                     }
@@ -222,7 +222,7 @@ namespace MCXShape
             double coef, int decimals, string unit, string min, string max, bool writable, string alarmOver, string group)
         {
             // Limits are written only when both are numbers; they can also name other variables.
-            if (!Utils1.isNumber(min) || !Utils1.isNumber(max))
+            if (!Utils.isNumber(min) || !Utils.isNumber(max))
             {
                 min = "";
                 max = "";

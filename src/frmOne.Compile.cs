@@ -152,7 +152,7 @@ namespace MCXShape
 
         if( uflag )
         {
-          nbt.Config = (NetBiterTemplate.NetBiterTemplateConfig)Utils1.LoadXMLParams( configfilename, nbt.Config );
+          nbt.Config = (NetBiterTemplate.NetBiterTemplateConfig)Utils.LoadXMLParams( configfilename, nbt.Config );
         }
         else
         {
@@ -191,7 +191,7 @@ namespace MCXShape
 
         if( uflag )
         {
-          ltw.Config = (NetBiterTemplate.NetBiterTemplateConfig)Utils1.LoadXMLParams( configfilename, ltw.Config );
+          ltw.Config = (NetBiterTemplate.NetBiterTemplateConfig)Utils.LoadXMLParams( configfilename, ltw.Config );
         }
         else
         {
@@ -215,7 +215,7 @@ namespace MCXShape
 
         if( uflag )
         {
-          bct.Config = (NetBiterTemplate.NetBiterTemplateConfig)Utils1.LoadXMLParams( configfilename, bct.Config );
+          bct.Config = (NetBiterTemplate.NetBiterTemplateConfig)Utils.LoadXMLParams( configfilename, bct.Config );
         }
         else
         {
@@ -236,7 +236,7 @@ namespace MCXShape
 
         if( uflag )
         {
-          ewtp.Config = (NetBiterTemplate.NetBiterTemplateConfig)Utils1.LoadXMLParams( configfilename, ewtp.Config );
+          ewtp.Config = (NetBiterTemplate.NetBiterTemplateConfig)Utils.LoadXMLParams( configfilename, ewtp.Config );
         }
         else
         {
@@ -258,7 +258,7 @@ namespace MCXShape
 
         if( uflag )
         {
-          mcxwtp.Config = (NetBiterTemplate.NetBiterTemplateConfig)Utils1.LoadXMLParams( configfilename, mcxwtp.Config );
+          mcxwtp.Config = (NetBiterTemplate.NetBiterTemplateConfig)Utils.LoadXMLParams( configfilename, mcxwtp.Config );
         }
         else
         {
@@ -280,7 +280,7 @@ namespace MCXShape
 
         if( uflag )
         {
-          edftp.Config = (NetBiterTemplate.NetBiterTemplateConfig)Utils1.LoadXMLParams( configfilename, edftp.Config );
+          edftp.Config = (NetBiterTemplate.NetBiterTemplateConfig)Utils.LoadXMLParams( configfilename, edftp.Config );
         }
         else
         {

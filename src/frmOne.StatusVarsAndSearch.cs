@@ -339,7 +339,7 @@ namespace MCXShape
             if (UsefulFunctions.FileExist(templateConfigPath))
             {
                 NetBiterTemplate templateFile = new NetBiterTemplate();
-                templateFile.Config = (NetBiterTemplate.NetBiterTemplateConfig)Utils1.LoadXMLParams(templateConfigPath, templateFile.Config);
+                templateFile.Config = (NetBiterTemplate.NetBiterTemplateConfig)Utils.LoadXMLParams(templateConfigPath, templateFile.Config);
                 if (mcxData.BaseDIIndex == 0)
                 {
                     mcxData.BaseDIIndex = templateFile.Config.BaseDIIndex;

@@ -460,7 +460,7 @@ namespace MCXShape
                             }
                             else
                             {
-                                entity.Config = (NetBiterTemplate.NetBiterTemplateConfig)Utils1.LoadXMLParams(CompilePath + "\\" + argsTemplateFile, entity.Config);
+                                entity.Config = (NetBiterTemplate.NetBiterTemplateConfig)Utils.LoadXMLParams(CompilePath + "\\" + argsTemplateFile, entity.Config);
                             }
 
                             entity.Pack = pack;
@@ -491,7 +491,7 @@ namespace MCXShape
                             }
                             else
                             {
-                                entity.Config = (NetBiterTemplate.NetBiterTemplateConfig)Utils1.LoadXMLParams(CompilePath + "\\" + argsTemplateFile, entity.Config);
+                                entity.Config = (NetBiterTemplate.NetBiterTemplateConfig)Utils.LoadXMLParams(CompilePath + "\\" + argsTemplateFile, entity.Config);
                             }
                             entity.TranslatePaScale = (project_conversion.ConversionType == 2 && project_conversion.ConversionSubtype == 0);
 
@@ -512,7 +512,7 @@ namespace MCXShape
                             }
                             else
                             {
-                                entity.Config = (NetBiterTemplate.NetBiterTemplateConfig)Utils1.LoadXMLParams(CompilePath + "\\" + argsTemplateFile, entity.Config);
+                                entity.Config = (NetBiterTemplate.NetBiterTemplateConfig)Utils.LoadXMLParams(CompilePath + "\\" + argsTemplateFile, entity.Config);
                             }
                             entity.TranslatePaScale = (project_conversion.ConversionType == 2 && project_conversion.ConversionSubtype == 0);
 
@@ -528,7 +528,7 @@ namespace MCXShape
                             }
                             else
                             {
-                                entity.Config = (NetBiterTemplate.NetBiterTemplateConfig)Utils1.LoadXMLParams(CompilePath + "\\" + argsTemplateFile, entity.Config);
+                                entity.Config = (NetBiterTemplate.NetBiterTemplateConfig)Utils.LoadXMLParams(CompilePath + "\\" + argsTemplateFile, entity.Config);
                             }
                             entity.TranslatePaScale = (project_conversion.ConversionType == 2 && project_conversion.ConversionSubtype == 0);
                             
@@ -544,7 +544,7 @@ namespace MCXShape
                             }
                             else
                             {
-                                entity.Config = (NetBiterTemplate.NetBiterTemplateConfig)Utils1.LoadXMLParams(CompilePath + "\\" + argsTemplateFile, entity.Config);
+                                entity.Config = (NetBiterTemplate.NetBiterTemplateConfig)Utils.LoadXMLParams(CompilePath + "\\" + argsTemplateFile, entity.Config);
                             }
 
                             entity.TranslatePaScale = (project_conversion.ConversionType == 2 && project_conversion.ConversionSubtype == 0);

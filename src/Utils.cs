@@ -8,7 +8,7 @@ using System.Xml.Serialization;
 
 namespace MCXShape
 {
-    public class Utils1
+    public class Utils
     {
         /// <summary>
         /// Writes tabs at the start of each line, one per indent level. Only Write(string) and
