@@ -118,8 +118,7 @@ namespace MCXShape
 				case 3:
 					// The list is cleared before validation; if a row fails, the previous
 					// contents are put back and the grid is not redrawn from it.
-					savedFunctions = new IOFunction[mcxData.DigitalInputInstance.DIFunctionList.Count];
-					mcxData.DigitalInputInstance.DIFunctionList.CopyTo(savedFunctions, 0);
+					savedFunctions = mcxData.DigitalInputInstance.DIFunctionList.ToArray();
 					mcxData.DigitalInputInstance.DIFunctionList.Clear();
 					for (int i=0; i<dataGridViewDIFunctions.RowCount; i++) {
 						errorField = false;
@@ -164,15 +163,13 @@ namespace MCXShape
 						DrawDIFunctionsGrid();
 					else {
 						mcxData.DigitalInputInstance.DIFunctionList.Clear();
-						foreach (IOFunction savedFun in savedFunctions)
-							mcxData.DigitalInputInstance.DIFunctionList.Add(savedFun);
+						mcxData.DigitalInputInstance.DIFunctionList.AddRange(savedFunctions);
 						MessageBox.Show("Errors in datagrid!", "Attention");
 					}
 					break;
 				case 4:
 					// Same rebuild as the digital input case, for the analog input list.
-					savedFunctions = new IOFunction[mcxData.AnalogInputInstance.AIFunctionList.Count];
-					mcxData.AnalogInputInstance.AIFunctionList.CopyTo(savedFunctions, 0);
+					savedFunctions = mcxData.AnalogInputInstance.AIFunctionList.ToArray();
 					mcxData.AnalogInputInstance.AIFunctionList.Clear();
 					for (int i=0; i<dataGridViewAIFunctions.RowCount; i++) {
 						errorField = false;
@@ -209,15 +206,13 @@ namespace MCXShape
 						DrawAIFunctionsGrid();
 					else {
 						mcxData.AnalogInputInstance.AIFunctionList.Clear();
-						foreach (IOFunction savedFun in savedFunctions)
-							mcxData.AnalogInputInstance.AIFunctionList.Add(savedFun);
+						mcxData.AnalogInputInstance.AIFunctionList.AddRange(savedFunctions);
 						MessageBox.Show("Errors in datagrid!", "Attention");
 					}
 					break;
 				case 5:
 					// Same rebuild as the digital input case, for the digital output list.
-					savedFunctions = new IOFunction[mcxData.DigitalOutputInstance.DOFunctionList.Count];
-					mcxData.DigitalOutputInstance.DOFunctionList.CopyTo(savedFunctions, 0);
+					savedFunctions = mcxData.DigitalOutputInstance.DOFunctionList.ToArray();
 					mcxData.DigitalOutputInstance.DOFunctionList.Clear();
 					for (int i=0; i<dataGridViewDOFunctions.RowCount; i++) {
 						errorField = false;
@@ -254,15 +249,13 @@ namespace MCXShape
 						DrawDOFunctionsGrid();
 					else {
 						mcxData.DigitalOutputInstance.DOFunctionList.Clear();
-						foreach (IOFunction savedFun in savedFunctions)
-							mcxData.DigitalOutputInstance.DOFunctionList.Add(savedFun);
+						mcxData.DigitalOutputInstance.DOFunctionList.AddRange(savedFunctions);
 						MessageBox.Show("Errors in datagrid!", "Attention");
 					}
 					break;
 				case 6:
 					// Same rebuild as the digital input case, for the analog output list.
-					savedFunctions = new IOFunction[mcxData.AnalogOutputInstance.AOFunctionList.Count];
-					mcxData.AnalogOutputInstance.AOFunctionList.CopyTo(savedFunctions, 0);
+					savedFunctions = mcxData.AnalogOutputInstance.AOFunctionList.ToArray();
 					mcxData.AnalogOutputInstance.AOFunctionList.Clear();
 					for (int i=0; i<dataGridViewAOFunctions.RowCount; i++) {
 						errorField = false;
@@ -299,8 +292,7 @@ namespace MCXShape
 						DrawAOFunctionsGrid();
 					else {
 						mcxData.AnalogOutputInstance.AOFunctionList.Clear();
-						foreach (IOFunction savedFun in savedFunctions)
-							mcxData.AnalogOutputInstance.AOFunctionList.Add(savedFun);
+						mcxData.AnalogOutputInstance.AOFunctionList.AddRange(savedFunctions);
 						MessageBox.Show("Errors in datagrid!", "Attention");
 					}
 					break;
