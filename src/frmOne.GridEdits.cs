@@ -513,34 +513,29 @@ namespace MCXShape
                 return;
             }
 
-            // Mono commits the edited cell again each time CurrentCell moves in here, which fired
-            // this handler without end; it stays off until the copy is done.
+            // Writing the linked cell fires this handler again; it stays off until the copy is
+            // done. CurrentCell is not moved: this runs while the grid changes its current cell.
             this.m_ChangeValueGridParameters = false;
             // Coloumn 1 - ? Coloumn 18(m_ParamFirstLanguageCol +0)
-            this.dataGridViewParam.CurrentCell = this.dataGridViewParam[e.ColumnIndex, e.RowIndex];
             // The cell value is cast to string, so the linked columns must hold string values or
             // null.
-            string newValue = (string)this.dataGridViewParam.CurrentCell.Value;
+            string newValue = (string)this.dataGridViewParam[e.ColumnIndex, e.RowIndex].Value;
             if (e.ColumnIndex == 1)
             {
-                this.dataGridViewParam.CurrentCell = this.dataGridViewParam[this.m_CurrentDescriptionLanguage + this.m_ParamFirstLanguageCol, e.RowIndex];
-                this.dataGridViewParam.CurrentCell.Value = newValue;
+                this.dataGridViewParam[this.m_CurrentDescriptionLanguage + this.m_ParamFirstLanguageCol, e.RowIndex].Value = newValue;
             }
             else if (e.ColumnIndex == (this.m_CurrentDescriptionLanguage + this.m_ParamFirstLanguageCol)) 
             { 
-                this.dataGridViewParam.CurrentCell = this.dataGridViewParam[1, e.RowIndex];
-                this.dataGridViewParam.CurrentCell.Value = newValue;
+                this.dataGridViewParam[1, e.RowIndex].Value = newValue;
             }
             // Coloumn 11 - ? Coloumn 19(m_ParamFirstLanguageCol + ParamLanguageCount)
             else if (e.ColumnIndex == 11)
             {
-                this.dataGridViewParam.CurrentCell = this.dataGridViewParam[this.m_CurrentDescriptionLanguage + this.m_ParamFirstLanguageCol + this.mcxData.LanguageList.Count, e.RowIndex];
-                this.dataGridViewParam.CurrentCell.Value = newValue;
+                this.dataGridViewParam[this.m_CurrentDescriptionLanguage + this.m_ParamFirstLanguageCol + this.mcxData.LanguageList.Count, e.RowIndex].Value = newValue;
             }
             else if (e.ColumnIndex == (this.m_CurrentDescriptionLanguage + this.m_ParamFirstLanguageCol + this.mcxData.LanguageList.Count))
             {
-                this.dataGridViewParam.CurrentCell = this.dataGridViewParam[11, e.RowIndex];
-                this.dataGridViewParam.CurrentCell.Value = newValue;
+                this.dataGridViewParam[11, e.RowIndex].Value = newValue;
             }
             this.m_ChangeValueGridParameters = true;
         }
@@ -563,21 +558,18 @@ namespace MCXShape
                 return;
             }
 
-            // Off while CurrentCell moves, as in the parameter grid (Mono re-commits the edit).
+            // Off while the linked cell is written, as in the parameter grid.
             this.m_ChangeValueGridAlarms = false;
-            this.dataGridViewAlarms.CurrentCell = this.dataGridViewAlarms[e.ColumnIndex, e.RowIndex];
-            string newValue = (string)this.dataGridViewAlarms.CurrentCell.Value;
+            string newValue = (string)this.dataGridViewAlarms[e.ColumnIndex, e.RowIndex].Value;
 
 
             if (e.ColumnIndex == 1)
             {
-                this.dataGridViewAlarms.CurrentCell = this.dataGridViewAlarms[this.m_CurrentDescriptionLanguage + this.m_AlarmFirstLanguageCol, e.RowIndex];
-                this.dataGridViewAlarms.CurrentCell.Value = newValue;
+                this.dataGridViewAlarms[this.m_CurrentDescriptionLanguage + this.m_AlarmFirstLanguageCol, e.RowIndex].Value = newValue;
             }
             else if (e.ColumnIndex == (this.m_CurrentDescriptionLanguage + this.m_AlarmFirstLanguageCol))
             {
-                this.dataGridViewAlarms.CurrentCell = this.dataGridViewAlarms[1, e.RowIndex];
-                this.dataGridViewAlarms.CurrentCell.Value = newValue;
+                this.dataGridViewAlarms[1, e.RowIndex].Value = newValue;
             }
             this.m_ChangeValueGridAlarms = true;
 
@@ -725,21 +717,18 @@ namespace MCXShape
                 return;
             }
 
-            // Off while CurrentCell moves, as in the parameter grid (Mono re-commits the edit).
+            // Off while the linked cell is written, as in the parameter grid.
             this.m_ChangeValueGridStrings = false;
-            this.dataGridViewAppStrings.CurrentCell = this.dataGridViewAppStrings[e.ColumnIndex, e.RowIndex];
-            string newValue = (string)this.dataGridViewAppStrings.CurrentCell.Value;
+            string newValue = (string)this.dataGridViewAppStrings[e.ColumnIndex, e.RowIndex].Value;
 
 
             if (e.ColumnIndex == 1)
             {
-                this.dataGridViewAppStrings.CurrentCell = this.dataGridViewAppStrings[this.m_CurrentDescriptionLanguage + 2, e.RowIndex];
-                this.dataGridViewAppStrings.CurrentCell.Value = newValue;
+                this.dataGridViewAppStrings[this.m_CurrentDescriptionLanguage + 2, e.RowIndex].Value = newValue;
             }
             else if (e.ColumnIndex == (this.m_CurrentDescriptionLanguage + 2))
             {
-                this.dataGridViewAppStrings.CurrentCell = this.dataGridViewAppStrings[1, e.RowIndex];
-                this.dataGridViewAppStrings.CurrentCell.Value = newValue;
+                this.dataGridViewAppStrings[1, e.RowIndex].Value = newValue;
             }
             this.m_ChangeValueGridStrings = true;
         }
@@ -818,10 +807,10 @@ namespace MCXShape
                     biosAnalogOutputCode = 0;  // AO_NOT_USE
                     break;
                 case "PPM":
-                    biosAnalogOutputCode = 4; // AO_PWM
+                    biosAnalogOutputCode = 5; // AO_PPR
                     break;
                 case "PWM":
-                    biosAnalogOutputCode = 5; // AO_PPR
+                    biosAnalogOutputCode = 4; // AO_PWM
                     break;
                 case "0-10 V":
                     biosAnalogOutputCode = 8; // AO_0_10
