@@ -261,6 +261,9 @@ namespace MCXShape
                 nodes.Insert(0, tmpNode);
             }
 
+            // The grids are redrawn from the project below, so values typed in the parameter grid
+            // are read into it first.
+            GetMcxData_Parameters();
             if (tmpNode.Name.Substring(0, 4) == "PAR_")
             {
                 int parameterIndex = -1;
@@ -268,9 +271,9 @@ namespace MCXShape
                 if (node.Name.Substring(0, 4) == "PAR_")
                 {
                     // The moved parameter takes the target parameter's menu as its parent, and is
-                    // inserted at the target's list index.
+                    // inserted right after the target, as in the tree.
                     mcxData.ParamList[sourceIndex].ParentID = Convert.ToInt32(node.Parent.Name.Substring(4));
-                    parameterIndex = FindParameterIndex(Convert.ToInt32(node.Name.Substring(4)));
+                    parameterIndex = FindParameterIndex(Convert.ToInt32(node.Name.Substring(4))) + 1;
                     // The source is removed before insertion, so a target that sat after it moves
                     // up by one; without this decrement the parameter would land one slot too far
                     // down.
@@ -617,6 +620,7 @@ namespace MCXShape
             DialogResult formResult = addParamForm.ShowDialog(this);
             if (formResult == DialogResult.OK)
             {
+                GetMcxData_Parameters(); // typed values outlive the redraw, as in the drop
                 Parameter newParameter = new Parameter();
                 newParameter.ParamID = tmpMaxParamID;
                 newParameter.ParentID = (int)node.Tag;
@@ -713,6 +717,7 @@ namespace MCXShape
                 DialogResult formResult = MessageBox.Show("Doy you want to remove this node?", "Attention", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                 if (formResult == DialogResult.Yes)
                 {
+                    GetMcxData_Parameters(); // typed values outlive the redraw, as in the drop
                     int idParam = Convert.ToInt32(node.Name.Substring(4));
                     int nodeIndex = mcxData.ParamList.FindIndex(tmpParam => tmpParam.ParamID == idParam);
                     mcxData.ParamList.RemoveAt(nodeIndex);
@@ -797,6 +802,7 @@ namespace MCXShape
                 return;
             }
 
+            GetMcxData_Parameters(); // typed values outlive the redraw, as in the drop
             SortParameterListWithMenuTree();
         }
 
