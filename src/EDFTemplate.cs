@@ -1043,6 +1043,7 @@ namespace MCXShape
 
                     sw.WriteLine("<DEVICE_SPECIFIC_START>");
                     mySum = 0;
+                    int parameterRow = 0;
                     for (i = 0; i < parCount; i++)
                     {
                         Parameter p = mcxdata.ParamList[i];
@@ -1054,9 +1055,10 @@ namespace MCXShape
                                 {
                                     if (p.GatewaySelected)
                                     {
+                                        parameterRow++;
                                         if (p.Level==0)
                                         {
-                                            summaryIndexes = summaryIndexes + (i + 1).ToString() + " ";
+                                            summaryIndexes = summaryIndexes + parameterRow.ToString() + " ";
                                             mySum++;
                                         }
                                     }
@@ -1064,8 +1066,8 @@ namespace MCXShape
 
                             }
                         }
-                        // The summary list holds at most 31 Level-0 parameters. Entries are
-                        // 1-based positions in ParamList, not row numbers.
+                        // The summary list holds at most 31 Level-0 parameters. Entries are their
+                        // row numbers in the parameter section.
                         if (mySum >= 31) break;
                     }
 
