@@ -68,6 +68,12 @@ namespace MCXShape.Tests
             // Without alarms the alarm block is empty and the file is still written whole.
             window.Data.AlarmList.Clear();
             Assert.True(writer.SaveToEDF(window.Data, edf) >= 0);
+
+            // The summary names each Level-0 parameter by its row: with St1 not sent, P01 is row 1.
+            window.Data.ParamList[0].GatewaySelected = false;
+            window.Data.ParamList[1].Level = 0;
+            Assert.True(writer.SaveToEDF(window.Data, edf) >= 0);
+            Assert.Contains("<0003_SUMMARY_SET_LIST> 1 1", Read(Path.Combine(edf, "TestApp.edf")));
         }
 
         [Fact]

@@ -62,6 +62,7 @@ namespace MCXShape.Tests
             Open(d => { d.ParamList[1].DefaultValue = "1"; d.ParamList[1].TextValues = d.ParamList[1].LanguageTextValueList[0].Description = "Off;On"; });
             var grid = C<DataGridView>("dataGridViewParam");
             Type(grid, 1, 1, "Room set");
+            Assert.Equal(1, grid.CurrentCell.ColumnIndex); // the copy to the language column leaves the user's cell current
             Type(grid, 6, 1, "2");
             Type(grid, 2, 2, "5");
 
@@ -123,7 +124,15 @@ namespace MCXShape.Tests
         [Fact]
         public void IOConfigFollowsModelExpansionAndFunctionRows()
         {
-            Open();
+            Open(d => d.AvailableAOTypeList.AddRange(new[] { new AvailableAOType { TypeCode = "PPM" }, new AvailableAOType { TypeCode = "PWM" } }));
+            // Output 1 takes BIOS code 4 (AO_PWM) only, as an "AO1Type=4" line in Devices.ini sets it.
+            C<System.Collections.Generic.List<DeviceSettings>>("m_DeviceSettingList").Single(s => s.Code == "MCX06C").AOAvailableTypeList[0] = "4";
+            var outputs = C<DataGridView>("dataGridViewAOConfig");
+            Type(outputs, 1, 0, "PWM");
+            Assert.NotEqual(Color.Red, outputs[1, 0].Style.BackColor);
+            Type(outputs, 1, 0, "PPM");
+            Assert.Equal(Color.Red, outputs[1, 0].Style.BackColor);
+
             var config = C<DataGridView>("dataGridViewAIConfig");
             Type(config, 3, 1, "5");
             C<ComboBox>("comboBoxMcxModel").SelectedItem = "LCX06D";

@@ -51,6 +51,18 @@ namespace MCXShape.Tests
             tree.SelectedNode = tree.Nodes.Find(nodeName, true).Single();
         }
 
+        // A description typed into the parameter grid, which a tree command must not lose.
+        void TypeDescription(int paramID, string text)
+        {
+            DataGridView grid = Control<DataGridView>("dataGridViewParam");
+            grid[1, grid.Rows.Cast<DataGridViewRow>().First(r => (int)r.Tag == paramID).Index].Value = text;
+        }
+
+        string Description(int paramID)
+        {
+            return window.Data.ParamList.Single(p => p.ParamID == paramID).Description;
+        }
+
         [Fact]
         public void StartOpensANewProjectAtLevelZeroOrTheFileGiven()
         {
@@ -106,15 +118,19 @@ namespace MCXShape.Tests
             Click("toolStripMenuItemEditMenu_Click", d => Type(d, "textBoxLabel", "ALM"));
             Assert.Equal("ALM", added.Label);
 
+            TypeDescription(1, "Typed before add");
             Click("toolStripMenuItemAddParam_Click", d => { Type(d, "textBoxLabel", "P09"); Type(d, "textBoxDescription", "New one"); });
             Parameter param = window.Data.ParamList.Single(p => p.Label == "P09");
             Assert.Equal(added.MenuID, param.ParentID);
+            Assert.Equal("Typed before add", Description(1));
 
             Select("KEY_" + added.MenuID);
             Assert.Contains(Click("toolStripMenuItemRemove_Click"), t => t.Contains("can not remove"));
             Select("PAR_" + param.ParamID);
+            TypeDescription(2, "Typed before remove");
             Click("toolStripMenuItemRemove_Click", MainWindow.Pressing("Yes"));
             Assert.DoesNotContain(window.Data.ParamList, p => p.Label == "P09");
+            Assert.Equal("Typed before remove", Description(2));
             Select("KEY_" + added.MenuID);
             Click("toolStripMenuItemRemove_Click", MainWindow.Pressing("Yes"));
             Assert.DoesNotContain(window.Data.MenuList, m => m.MenuID == added.MenuID);
@@ -126,6 +142,21 @@ namespace MCXShape.Tests
         }
 
         [Fact]
+        public void ParameterDroppedOnAnotherLandsRightAfterIt()
+        {
+            window.Form.LoadProjectFile(project);
+            TreeView tree = Control<TreeView>("treeViewMenu");
+            tree.ExpandAll();
+            Rectangle target = tree.Nodes.Find("PAR_2", true).Single().Bounds;
+            Point at = tree.PointToScreen(new Point(target.X + 2, target.Y + 2));
+            DataObject dragged = new DataObject(tree.Nodes.Find("PAR_1", true).Single());
+            TypeDescription(1, "Typed before drop");
+            window.Call("treeViewMenu_DragDrop", tree, new DragEventArgs(dragged, 0, at.X, at.Y, DragDropEffects.Move, DragDropEffects.Move));
+            Assert.Equal(new string[] { "P01", "St1" }, window.Data.ParamList.Select(p => p.Label).ToArray());
+            Assert.Equal("Typed before drop", Description(1));
+        }
+
+        [Fact]
         public void SortPutsTheParametersInMenuTreeOrder()
         {
             MCXShapeData data = SampleProject.Build();
@@ -134,8 +165,10 @@ namespace MCXShape.Tests
             SampleProject.Save(data, project);
             window.Form.LoadProjectFile(project);
 
+            TypeDescription(1, "Typed before sort");
             Click("toolStripMenuItemSortParam_Click", MainWindow.Pressing("Yes"));
             Assert.Equal(new string[] { "P01", "St1" }, window.Data.ParamList.Select(p => p.Label).ToArray());
+            Assert.Equal("Typed before sort", SampleProject.Load(project).ParamList[1].Description);
         }
 
         [Fact]
