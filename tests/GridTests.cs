@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -126,7 +127,7 @@ namespace MCXShape.Tests
         {
             Open(d => d.AvailableAOTypeList.AddRange(new[] { new AvailableAOType { TypeCode = "PPM" }, new AvailableAOType { TypeCode = "PWM" } }));
             // Output 1 takes BIOS code 4 (AO_PWM) only, as an "AO1Type=4" line in Devices.ini sets it.
-            C<System.Collections.Generic.List<DeviceSettings>>("m_DeviceSettingList").Single(s => s.Code == "MCX06C").AOAvailableTypeList[0] = "4";
+            C<List<DeviceSettings>>("m_DeviceSettingList").Single(s => s.Code == "MCX06C").AOAvailableTypeList[0] = "4";
             var outputs = C<DataGridView>("dataGridViewAOConfig");
             Type(outputs, 1, 0, "PWM");
             Assert.NotEqual(Color.Red, outputs[1, 0].Style.BackColor);
